@@ -1,0 +1,144 @@
+using System;
+
+namespace ep_tbt
+{
+	/// <summary>
+	/// Conversion en pourcentage d'un entier non signé en fonction du codage en nombre de bit
+	/// </summary>
+	class CalculAmplitude : ICalculValeur
+	{
+		int v_max;
+
+		public CalculAmplitude(RegistreEp.type_param t)
+		{
+			switch(t)
+			{
+                case RegistreEp.type_param.ENTIER_8:
+					v_max = 255;
+					break;
+                case RegistreEp.type_param.ENTIER_9:
+					v_max = 511;
+					break;
+                case RegistreEp.type_param.ENTIER_12:
+					// 12 and 16 bits use 2^n as full scale, while 8 and 9 bits use 2^n - 1.
+					v_max = 4096;
+					break;
+                case RegistreEp.type_param.ENTIER_16:
+					v_max = 65536;
+					break;
+                case RegistreEp.type_param.ENTIER_32:
+					// A full scale of 0 makes ConvToDouble divide by zero and makes Gain infinite.
+					v_max = 0;
+					break;
+				default:
+					// Unknown types use a full scale of 1, so 1 % writes 0.01 and rounds to 0.
+					v_max = 1;
+					break;
+			}
+		}
+
+		/// <summary>
+		/// conversion d'une donnée physique en un entier non signé à écrire dans le registre ou à afficher à l'opérateur
+		/// </summary>
+		/// <param name="d"></param>
+		/// <returns></returns>
+		public uint ConvToInt(decimal d)
+		{
+			return this.ConvToInt(Convert.ToDouble(d));
+		}
+
+		public uint ConvToInt(double v)
+		{
+		    double v_i = v;
+		    v_i *= v_max;
+		    v_i /= 100;
+		    // Example with 8 bits: 50.0 % gives 50 * 255 / 100 = 127.5, rounded to 128.
+		    return Convert.ToUInt32(v_i);
+		}
+
+		public double Gain
+		{
+			get
+			{
+                return 100.0 / v_max;
+			}
+		}
+
+		/// <summary>
+		/// conversion d'un entier non signé depuis le registre en une valeur physique
+		/// </summary>
+		/// <param name="v_reg"></param>
+		/// <returns></returns>
+		public double ConvToDouble(uint v_reg)
+		{
+		    // 100u * v_reg is computed in uint before conversion and wraps once v_reg exceeds
+		    // about 42.9 million.
+		    double v_d = Convert.ToDouble(100u*v_reg);
+		    v_d /= v_max;
+		    return v_d;
+		}
+
+		public decimal ConvToDecimal(uint v_reg)
+		{
+            return Convert.ToDecimal(this.ConvToDouble(v_reg));
+		}
+
+		/// <summary>
+		/// chaine de caractère pour le formatage du decimal à l'affichage
+		/// </summary>
+		public string FormatDeci
+		{
+			get
+			{
+                // Wider registers get three decimals because each count is a smaller percentage.
+                if (v_max > 255)
+					return "0.000";
+				else
+					return "0.0 ";
+			}
+		}
+
+        public bool SetParamCalcul(string n, decimal d)
+        {
+            
+            return false;
+        }
+
+        public void SetParamCalcul(ParamValeur[] t_p)
+        {
+            
+        }
+
+        /// <summary>
+        /// reéupération d'un paramètre de calcul
+        /// </summary>
+        /// <param name="n"></param>
+        /// <param name="d"></param>
+        /// <returns></returns>
+        public bool LitParamCalcul(string n, ref decimal d)
+        {
+                return false;
+        }
+
+		/// <summary>
+		/// valeur maximale par défaut
+		/// </summary>
+		public uint MaxInc
+		{
+			get
+			{
+				return (uint)v_max;
+			}
+		}
+
+		public bool Signed
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+
+	}
+}
