@@ -104,15 +104,15 @@ namespace DorviNex
             max = _max;
         }
     }
-    public class ToolStripUpDown: ToolStripControlHost
+    public class ToolStripNumericUpDownItem: ToolStripControlHost
     {
-        public NumericUpDown num;
-        public ToolStripUpDown():base(new NumericUpDown())
+        public NumericUpDown num_UpDown;
+        public ToolStripNumericUpDownItem():base(new NumericUpDown())
         {
-            num = (NumericUpDown)Control;
-            num.AutoSize = false;
+            num_UpDown = (NumericUpDown)Control;
+            num_UpDown.AutoSize = false;
             // AutoSize is turned off first, otherwise the fixed 40 by 20 size would not hold.
-            num.Size = new Size(40, 20);
+            num_UpDown.Size = new Size(40, 20);
         }
         
     }

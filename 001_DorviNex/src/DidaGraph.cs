@@ -347,6 +347,12 @@ namespace DorviNex
           coor = x.ToString(".##") + pane.XAxis.Title.Text + " " + y.ToString(".##") + pane.YAxis.Title.Text;
           return coor;
         }
+        // texte affiché pour le point sous le pointeur : X et Y avec les unités des axes
+        private string DidaGraph_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair pt = curve[iPt];
+            return pt.X.ToString(".##") + UniteX + " " + pt.Y.ToString(".##") + " " + pane.YAxis.Title.Text;
+        }
         private bool DidaGraph_MouseDownEvent(ZedGraphControl sender, MouseEventArgs e )
         {
             if (m_c == ModeCourbe.sonde && e.Button== MouseButtons.Left )

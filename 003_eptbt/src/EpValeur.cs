@@ -64,6 +64,7 @@ namespace ep_tbt
             _offset = o;
             _div = 1;
             _t_val = TypeValeur.Mesure;
+            a_param = new ArrayList();
             InitEpValeur();            
         }
         public EpValeur(string s, string u, RegistreEp.type_param t, uint v , uint o = 0)
@@ -76,7 +77,7 @@ namespace ep_tbt
             _div = 1;
             _access = RegistreEp.access.Valeur;           
             _t_val = TypeValeur.Mesure;
-
+            a_param = new ArrayList();
             InitEpValeur();          
         }
         /// <summary>
@@ -127,7 +128,7 @@ namespace ep_tbt
                     calcul = new ep_tbt.calcul.CalculAccTm();
                     break;
                 case "ms":
-                    calcul = new Calculms();
+                    calcul = new ep_tbt.calcul.CalculTime();
                     break;
                 case "°":
                     calcul = new CalculDegre();
@@ -175,7 +176,7 @@ namespace ep_tbt
                     // before "gt".
                     if ((a_param != null) && (a_param.Count > 0))
                     {
-                        calcul = new CalculVitCodeur(tab_param);
+                        calcul = new CalculKaN(tab_param);
                     }
                     else
                     {
@@ -191,7 +192,7 @@ namespace ep_tbt
                             }
                             else
                             {
-                                calcul = new CalculVitCodeur(10, 1);
+                                calcul = new CalculKaN(10, 1);
                             }
                         }
                     }

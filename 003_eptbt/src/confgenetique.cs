@@ -40,6 +40,15 @@ namespace ep_tbt
             set;
         }
         void InitParamModule(Zep230 _zep);
+        TypeVoieOsc TypeVosc
+        {
+            get;
+            set;
+        }
+        ListViewItem lv_item
+        {
+            get;
+        }
     }
     /// <summary>
     /// The properties marked XmlIgnore (Modif, Visible, Calcul, decal) are not saved, so after

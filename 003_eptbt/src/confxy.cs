@@ -149,6 +149,19 @@ namespace ep_tbt {
 		}
 		#endregion
   //====================================
+		// pas de calcul pour une trace XY
+		[XmlIgnore]
+		public ICalculValeur Calcul{
+			get{return null;}
+			set{}
+		}
+  //====================================
+		// met à jour les unités des deux voies source à partir du module cible
+		public void InitParamModule(Zep230 _zep){
+			unitex=_zep.module.l_acq.LitUnite(nom_x);
+			unitey=_zep.module.l_acq.LitUnite(nom_y);
+		}
+  //====================================
 		[XmlIgnore]
 		public ListViewItem lv_item {
 			get {

@@ -14,6 +14,11 @@ namespace ep_monitor
     /// Evennement associé à un delegué du modul
     /// </summary>
     public delegate void RunEvent(object sender, EventRun e);
+
+    /// <summary>
+    /// Evennement d'ajout d'une commande EP
+    /// </summary>
+    public delegate void CmpEpEventHandler(object sender, EventArgsEpCmd e);
     #endregion
 
     /// <summary>
