@@ -19,6 +19,7 @@ namespace EpMonitor.Tests
             Zep230 zep = Charge();
             Module m = zep.module;
             Assert.Equal("EPS130", m.Nom);
+            Assert.IsType<RegistreEp>(m.ListRegistre.LitRegistre("version"));
             Assert.IsType<RegistreFpga>(m.ListRegistre.LitRegistre("etat"));
             Assert.IsType<RegistrePont>(m.ListRegistre.LitRegistre("mesures"));
             Assert.IsType<RegistreVariateur>(m.ListRegistre.LitRegistre("vitesse"));

@@ -49,9 +49,9 @@ namespace ep_tbt
         {
             get
             {
-                // The factor 1024 means each dot stands for 1 KiB, so a size of 0 divides by zero
-                // and throws.
-                return (1024 * _rang) / _taille;
+                // Each dot stands for 1 KiB of the _taille bytes, given back in percent; a size of 0
+                // divides by zero and throws.
+                return (int)((100L * 1024 * _rang) / _taille);
             }
         }
     }

@@ -1,0 +1,105 @@
+using System.Collections;
+using System.IO;
+using System.Xml.Serialization;
+using ep_tbt;
+using ep_tbt.calcul;
+using Xunit;
+
+namespace EpMonitor.Tests
+{
+    public class OscilloTests
+    {
+        [Fact]
+        public void ListConfVoie_ecrite_en_XML_se_relit_dans_l_ordre()
+        {
+            ListConfVoie l = new ListConfVoie();
+            l.Add(new ConfXY { Nom = "XY1", CourbeX = "I1", CourbeY = "U1", Rx = 0, Ry = 1 });
+            l.Add(new ConfCalcul { Nom = "somme", NomFct = "A+B", Param = "A+B;0;1" });
+            l.Add(new ConfVoie { Nom = "I1", Unite = "A" });
+            XmlSerializer s = new XmlSerializer(typeof(ListConfVoie));
+            StringWriter w = new StringWriter();
+            s.Serialize(w, l);
+
+            ListConfVoie r = (ListConfVoie)s.Deserialize(new StringReader(w.ToString()));
+            IConf[] t = r.TabIConf;
+            Assert.Equal(3, t.Length);
+            Assert.Equal("I1", ((ConfVoie)t[0]).Nom);
+            Assert.Equal("A+B", ((ConfCalcul)t[1]).NomFct);
+            Assert.Equal("A+B;0;1", ((ConfCalcul)t[1]).Param);
+            Assert.Equal(TypeVoieOsc.C, t[1].TypeVosc);
+            Assert.Equal("U1", ((ConfXY)t[2]).CourbeY);
+            Assert.Equal(1, r.NbCalcul);
+            Assert.Equal(new[] { "I1" }, r.TabNomVoie);
+            Assert.Equal("C", r.Lvitems[1].SubItems[3].Text);
+        }
+
+        [Fact]
+        public void VoieOscillo_convertit_les_echantillons_en_points()
+        {
+            VoieOscillo v = new VoieOscillo(new ConfVoie { Nom = "x", Unite = "%" });
+            var pts = v.GetTabPoint(new[] { 0, 51 }, 0.5);
+            Assert.Equal(0.5, pts[1].X);
+            Assert.Equal(20.0, pts[1].Y, 6);
+        }
+
+        [Fact]
+        public void CnfVO_et_ConfVoie_se_convertissent_dans_les_deux_sens()
+        {
+            CnfVO c = new CnfVO { num = 2, nom = "I1", unite = "A", arg_c = 7, _type = TypeVoieOsc.A };
+            ConfVoie cv = c.confvoie;
+            Assert.Equal(2, cv.Rang);
+            Assert.Equal("A", cv.Unite);
+            CnfVO d = new CnfVO();
+            d.confvoie = cv;
+            Assert.Equal("I1", d.nom);
+            Assert.Equal(7, d.arg_c);
+        }
+
+        [Fact]
+        public void CalCulOscillo_calcule_chaque_fonction()
+        {
+            double[] a = { 1, 2, 3, 4 };
+            double[] b = { 4, 3, 2, 1 };
+            Assert.Equal(new double[] { 5, 5, 5, 5 }, Y("A+B", a, b));
+            Assert.Equal(new double[] { -3, -1, 1, 3 }, Y("A-B", a, b));
+            Assert.Equal(new double[] { 4, 6, 6, 4 }, Y("A*B", a, b));
+            Assert.Equal(new double[] { 1, 4, 9, 16 }, Y("A²", a));
+
+            double[] sinus = new double[64];
+            for (int i = 0; i < 64; i++) sinus[i] = System.Math.Sin(2 * System.Math.PI * 8 * i / 64);
+            double[] fft = Y("FFT(A)", sinus);
+            int pic = 0;
+            for (int i = 1; i < fft.Length; i++) if (fft[i] > fft[pic]) pic = i;
+            Assert.Equal(8, pic);
+
+            CalCulOscillo mg = Cree("FMG(A)", "FMG(A);A;Nb point=4");
+            mg.RunCalcul(new ArrayList { new double[] { 1, 2, 3, 4, 5, 6, 7, 8 } }, 1000);
+            Assert.Equal(4, mg.Calcul.TabPoint.Count);
+            Assert.Equal(2.5, mg.Calcul.TabPoint[0].Y);
+        }
+
+        [Fact]
+        public void ListCalculOscillo_trouve_un_calcul_par_son_nom()
+        {
+            ListCalculOscillo l = new ListCalculOscillo();
+            l.p_calcul = new[] { Cree("A+B", "A+B"), Cree("A-B", "A-B") };
+            Assert.Equal("A-B", l.Recherche("A-B").Nom);
+            Assert.Null(l.Recherche("?"));
+        }
+
+        static CalCulOscillo Cree(string fct, string param)
+        {
+            return new CalCulOscillo(new ConfCalcul { Nom = fct, NomFct = fct, Param = param });
+        }
+
+        static double[] Y(string fct, params double[][] entrees)
+        {
+            CalCulOscillo c = Cree(fct, fct);
+            c.RunCalcul(new ArrayList(entrees), 1000);
+            var pts = c.Calcul.TabPoint;
+            double[] y = new double[pts.Count];
+            for (int i = 0; i < y.Length; i++) y[i] = pts[i].Y;
+            return y;
+        }
+    }
+}
