@@ -27,9 +27,37 @@ namespace ep_monitor.com_usb
             }
             this.a_module.Clear();
         }
+        /// <summary>
+        /// Met à jour la liste des modules à partir des ports série USB présents (WMI) : un module
+        /// par port du vendeur _vid dont le produit est dans _pid, et les ports disparus sont retirés.
+        /// </summary>
         public void ArriveUsb()
         {
-
+            ArrayList l_port = new ArrayList();
+            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort");
+            foreach (ManagementBaseObject mo in searcher.Get())
+            {
+                string port = mo["DeviceID"] as string;
+                string pnp = (mo["PNPDeviceID"] as string ?? "").ToUpper();
+                uint pid = LitId(pnp, "PID_");
+                if (LitId(pnp, "VID_") == _vid && Array.IndexOf(_pid, pid) >= 0)
+                {
+                    AjouteModule(pid, port);
+                    l_port.Add(port);
+                }
+            }
+            EnleveModule((string[])l_port.ToArray(typeof(string)));
+        }
+        // lit l'identifiant hexadécimal qui suit la clé ("VID_169C"), 0 s'il n'y en a pas
+        private static uint LitId(string pnp, string cle)
+        {
+            int i = pnp.IndexOf(cle);
+            uint id = 0;
+            if (i >= 0 && pnp.Length >= i + cle.Length + 4)
+            {
+                uint.TryParse(pnp.Substring(i + cle.Length, 4), System.Globalization.NumberStyles.HexNumber, null, out id);
+            }
+            return id;
         }
         /// <summary>
         /// A port already tracked is ignored, so repeated arrival notices never create a second
