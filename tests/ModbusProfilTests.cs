@@ -29,8 +29,7 @@ namespace EpMonitor.Tests
 
         static Module ModuleProfil(string nom)
         {
-            Zep230 zep = new Zep230();
-            zep.LoadConf(Donnees.Dossier, "EPS130");
+            Zep230 zep = ModuleTests.Charge();
             zep.module.Nom = nom;
             ListRegistreEp l = zep.ListRegistre;
             l.AJouteParam(new RegistreEp("ConfProfil", "EP", RegistreEp.access.Write, new[] {

@@ -6,7 +6,7 @@ namespace EpMonitor.Tests
 {
     public class ModuleTests
     {
-        static Zep230 Charge()
+        internal static Zep230 Charge()
         {
             Zep230 zep = new Zep230();
             zep.LoadConf(Donnees.Dossier, "EPS130");

@@ -9,8 +9,7 @@ namespace EpMonitor.Tests
     {
         static Zep230 Charge()
         {
-            Zep230 zep = new Zep230();
-            zep.LoadConf(Donnees.Dossier, "EPS130");
+            Zep230 zep = ModuleTests.Charge();
             zep.RegistreAccess = true;
             return zep;
         }
