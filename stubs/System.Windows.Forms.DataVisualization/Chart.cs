@@ -194,7 +194,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Bitmap b = new Bitmap(Math.Max(1, Width), Math.Max(1, Height));
             using (Graphics g = Graphics.FromImage(b))
                 Dessine(g, new Rectangle(0, 0, b.Width, b.Height));
-            _dessin = ClientRectangle;
             return b;
         }
 
@@ -225,8 +224,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
     {
         public ChartArea()
         {
-            AxisX = new Axis(true);
-            AxisY = new Axis(false);
+            AxisX = new Axis();
+            AxisY = new Axis();
             CursorX = new Cursor();
             CursorY = new Cursor();
         }
@@ -272,12 +271,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
     public class Axis
     {
-        readonly bool _x;
         double _p0, _p1;
 
-        internal Axis(bool x)
+        internal Axis()
         {
-            _x = x;
             Minimum = double.NaN;
             Maximum = double.NaN;
             Title = "";
