@@ -79,6 +79,30 @@ namespace EpMonitor.Tests
         }
 
         [Fact]
+        public void FFT_rend_l_amplitude_des_sinus_sans_faux_pic()
+        {
+            // 256 points a fe = 10 kHz : raies de 39,0625 Hz, 64 raies montrees (0 a 2500 Hz).
+            double[] y = Fft(i => 3 * Sinus(20, i) + 1.5 * Sinus(45, i));
+            Assert.Equal(3.0, y[20], 3);
+            Assert.Equal(1.5, y[45], 3);
+
+            y = Fft(i => Sinus(100, i));
+            Assert.All(y, a => Assert.True(a < 0.01));
+        }
+
+        static double Sinus(int raie, int i)
+        {
+            return System.Math.Sin(2 * System.Math.PI * raie * i / 256);
+        }
+
+        static double[] Fft(System.Func<int, double> signal)
+        {
+            double[] e = new double[256];
+            for (int i = 0; i < e.Length; i++) e[i] = signal(i);
+            return Y("FFT(A)", 10000, e);
+        }
+
+        [Fact]
         public void ListCalculOscillo_trouve_un_calcul_par_son_nom()
         {
             ListCalculOscillo l = new ListCalculOscillo();
@@ -94,8 +118,13 @@ namespace EpMonitor.Tests
 
         static double[] Y(string fct, params double[][] entrees)
         {
+            return Y(fct, 1000, entrees);
+        }
+
+        static double[] Y(string fct, uint fe, params double[][] entrees)
+        {
             CalCulOscillo c = Cree(fct, fct);
-            c.RunCalcul(new ArrayList(entrees), 1000);
+            c.RunCalcul(new ArrayList(entrees), fe);
             var pts = c.Calcul.TabPoint;
             double[] y = new double[pts.Count];
             for (int i = 0; i < y.Length; i++) y[i] = pts[i].Y;

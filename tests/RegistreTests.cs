@@ -42,14 +42,19 @@ namespace EpMonitor.Tests
             Assert.Equal(new[] { "fpga writeW 20 0009 " }, Queue(zep));
         }
 
+        static void Repond(Zep230 zep, string registre, string reponse)
+        {
+            zep.ReadRegistre(registre);
+            zep.SendCmd();
+            zep.queue_cmd.CmdEp.TraiteResult(reponse);
+            zep.TraiteRecep(reponse);
+        }
+
         [Fact]
         public void Reponse_d_un_tableau_et_commande_en_erreur()
         {
             Zep230 zep = Charge();
-            zep.ReadRegistre("mesures");
-            zep.SendCmd();
-            zep.queue_cmd.CmdEp.TraiteResult("rt a 0010 0020\r\n>>->");
-            zep.TraiteRecep("rt a 0010 0020\r\n>>->");
+            Repond(zep, "mesures", "rt a 0010 0020\r\n>>->");
             Assert.Equal(new uint[] { 0x10, 0x20 }, zep.ListRegistre.LitTabParam("mesures"));
 
             zep.AjouteCmd("ver", CommandeEP.Type_c.REQUETE);
@@ -57,6 +62,19 @@ namespace EpMonitor.Tests
             Assert.True(zep.queue_cmd.CmdEp.IsError);
             zep.TraiteRecep("Erreur cmd\r\n");
             Assert.Equal(1, zep.queue_cmd.NbCmd);
+        }
+
+        [Fact]
+        public void Reponses_d_un_registre_fpga_All_et_du_variateur()
+        {
+            Zep230 zep = Charge();
+            Repond(zep, "rc", "fpga 08 5a\r\n>>->");
+            Assert.Equal(0x5au, zep.ListRegistre.LitParam("rc"));
+
+            Repond(zep, "vitesse", "rmb 12 01f4\r\n>>->");
+            Assert.Equal(0x1f4u, zep.ListRegistre.LitParam("vitesse"));
+            Repond(zep, "vitesse", "rmb 12 erreur!\r\n>>->");
+            Assert.Equal(0u, zep.ListRegistre.LitParam("vitesse"));
         }
 
         [Fact]

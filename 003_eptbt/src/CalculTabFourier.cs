@@ -230,26 +230,25 @@ namespace ep_tbt
         /// <returns>coeff</returns>
         double Amplitude(int rang)
         {
-            // Magnitude scaled by 2/NbPoint. NbPoint is nb_point/4, so with 256 points the factor
-            // is 2/64.
+            // Magnitude scaled by 2/nb_point, so a sine on a bin gives back its amplitude.
             double ampl = 0;
             if ((rang < nb_point) && (v_rel != null) && (v_im != null))
             {
                 ampl = v_rel[rang] * v_rel[rang] + v_im[rang] * v_im[rang];
-                ampl = 2*System.Math.Sqrt(ampl) / NbPoint;
+                ampl = 2*System.Math.Sqrt(ampl) / nb_point;
             }
             return ampl;
         }
         double AmplitudedB(int rang)
         {
             double dbsp = 0;
-            // Power in dB, 10·log10(re²+im²), plus 20·log10(2/NbPoint). A zero bin gives
+            // Power in dB, 10·log10(re²+im²), plus 20·log10(2/nb_point). A zero bin gives
             // -infinity.
             if ((rang < nb_point) && (v_rel != null) && (v_im != null))
             {
                 dbsp = v_rel[rang] * v_rel[rang] + v_im[rang] * v_im[rang];
                 dbsp = (float)(10.0 * System.Math.Log10(dbsp));
-                dbsp += (float)(20.0 * System.Math.Log10(2.0 / (NbPoint)));
+                dbsp += (float)(20.0 * System.Math.Log10(2.0 / (nb_point)));
             }
             return dbsp;
         }
@@ -339,8 +338,8 @@ namespace ep_tbt
                     n = 1;
                     // Iterative radix-2 butterflies. The twiddle factors come from the Chebyshev
                     // recurrence w[n]=2cos(θ)w[n-1]-w[n-2], seeded with cos and sin of 2θ and θ.
-                    // The loop starts at k=2 and stops below nb_point.
-                    for (k = 2; k < nb_point; k <<= 1)
+                    // The loop runs k=2..nb_point, one stage per bit.
+                    for (k = 2; k <= nb_point; k <<= 1)
                     {
                         r = 1;
                         p = r << 1;

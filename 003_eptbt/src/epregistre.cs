@@ -126,7 +126,7 @@ namespace ep_tbt
         if ((!t_r[0].Contains<char>('=')) && (t_r[0].Contains("fpga"))&&(t_r.Length>=3))
         {
 						int adr=int.Parse(t_r[1],System.Globalization.NumberStyles.HexNumber);
-						if ((adr == _adr)&&(Access==access.Read))
+						if ((adr == _adr)&&(Access==access.Read || Access==access.ALL))
 						{
 							if (t_r.Length == 3)
 							{

@@ -132,8 +132,15 @@ namespace System.Management
                         continue;
                     ManagementObject mo = new ManagementObject();
                     mo["DeviceID"] = "/dev/" + Path.GetFileName(tty);
-                    mo["PNPDeviceID"] = "USB\\VID_" + Sysfs.Lit(usb, "idVendor").ToUpper()
-                        + "&PID_" + Sysfs.Lit(usb, "idProduct").ToUpper() + "\\" + Path.GetFileName(usb);
+                    try
+                    {
+                        mo["PNPDeviceID"] = "USB\\VID_" + Sysfs.Lit(usb, "idVendor").ToUpper()
+                            + "&PID_" + Sysfs.Lit(usb, "idProduct").ToUpper() + "\\" + Path.GetFileName(usb);
+                    }
+                    catch (IOException)
+                    {
+                        continue; // device unplugged while it was read
+                    }
                     l.Add(mo);
                 }
             }
@@ -166,8 +173,15 @@ namespace System.Management
             List<string> l = new List<string>();
             foreach (string d in Directory.GetFileSystemEntries(dossier))
             {
-                string id = File.Exists(Path.Combine(d, "idVendor")) ? Lit(d, "idVendor") + ":" + Lit(d, "idProduct") : "";
-                l.Add(Path.GetFileName(d) + "=" + id);
+                try
+                {
+                    string id = File.Exists(Path.Combine(d, "idVendor")) ? Lit(d, "idVendor") + ":" + Lit(d, "idProduct") : "";
+                    l.Add(Path.GetFileName(d) + "=" + id);
+                }
+                catch (IOException)
+                {
+                    // device unplugged while it was read
+                }
             }
             l.Sort(StringComparer.Ordinal);
             return string.Join(";", l);
