@@ -20,7 +20,6 @@ namespace Exemple
             charge.SetMode(2, true);
 
             PlotterCourbe f = new PlotterCourbe();
-            f.Size = new Size(800, 600);
             f.InitCourbe(charge.E_Text.ToString(), "Couple (Nm)", "Vitesse (tr/mn)",
                 new PlageAcq(0, 1500), new PlageAcq(0, 40));
             f.AjouteSerie("charge", Color.Red);

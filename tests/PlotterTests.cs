@@ -28,6 +28,7 @@ namespace EpMonitor.Tests
             Chart c = f.Controls.OfType<Chart>().Single();
             ChartArea a = c.ChartAreas[0];
             Assert.Equal("Charge", f.Text);
+            Assert.Equal(new Size(780, 516), c.Size);
 
             f.AjouteSerie("a", Color.Red);
             Assert.False(c.Series[0].IsVisibleInLegend);
