@@ -1,6 +1,10 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DorviNex;
+using ZedGraph;
 using Xunit;
 
 namespace EpMonitor.Tests
@@ -27,6 +31,11 @@ namespace EpMonitor.Tests
             led.LedDisable();
             Assert.Equal(2, led.LedState);
             Assert.Equal(Color.Black.ToArgb(), led.displayimage.GetPixel(8, 8).ToArgb());
+
+            PictureBoxLed pb = new PictureBoxLed(null, null, bande);
+            Assert.Equal(Color.Gray.ToArgb(), ((Bitmap)pb.Image).GetPixel(8, 8).ToArgb());
+            pb.LedOn();
+            Assert.Equal(Color.Red.ToArgb(), ((Bitmap)pb.Image).GetPixel(8, 8).ToArgb());
         }
 
         [Fact]
@@ -53,6 +62,73 @@ namespace EpMonitor.Tests
             autre.Items.Add("garde");
             c.LoadListViewCsv(f, autre);
             Assert.Equal("garde", autre.Items[0].Text);
+        }
+
+        [Fact]
+        public void DidaGraph_montre_un_plan_puis_tous_et_le_texte_du_point()
+        {
+            DidaGraph g = new DidaGraph();
+            GraphPane p1 = new GraphPane();
+            p1.XAxis.Title.Text = "Temps (ms)";
+            p1.YAxis.Title.Text = "A";
+            GraphPane p2 = new GraphPane();
+            g.RazPanel();
+            g.AjoutePanel(p1);
+            g.AjoutePanel(p2);
+            g.ShowOneGraph(1);
+            Assert.Same(p2, g.MasterPane.PaneList.Single());
+            g.ShowAllGraph();
+            Assert.Equal(new[] { p1, p2 }, g.MasterPane.PaneList);
+
+            CurveItem c = p1.AddCurve("i", new[] { 1.5 }, new[] { 2.25 }, Color.Red);
+            var texte = (ZedGraphControl.PointValueHandler)typeof(ZedGraphControl)
+                .GetField("PointValueEvent", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+            Assert.Equal("1.5 ms 2.25 A", texte(g, p1, c, 0));
+        }
+
+        class ListParamDepot : ListParam
+        {
+            public void Depose(ListViewItem source, ListViewItem cible)
+            {
+                Rectangle r = cible.Bounds;
+                Point p = PointToScreen(new Point(r.X + 2, r.Y + r.Height / 2));
+                OnDragDrop(new DragEventArgs(new DataObject(source), 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+            }
+        }
+
+        [Fact]
+        public void ListParam_edite_la_ligne_choisie_et_prend_une_valeur_deposee()
+        {
+            Form f = new Form();
+            ListParamDepot l = new ListParamDepot { View = View.Details, Dock = DockStyle.Fill };
+            l.Columns.Add("Nom", 100);
+            l.Columns.Add("Valeur", 100);
+            f.Controls.Add(l);
+            f.Show();
+            NumericUpDown n = new NumericUpDown { Value = 3 };
+            ComboBox cb = new ComboBox();
+            cb.Items.AddRange(new object[] { "marche", "arret" });
+            l.AjouteParam("consigne", n);
+            l.AjouteParam("mode", cb);
+            l.AjouteLigne(new ListViewItem(new[] { "mesure", "" }));
+            List<string> recus = new List<string>();
+            l.OnParam += (s, e) => recus.Add(e.Param + "=" + e.Valeur);
+            Assert.Equal("marche", l.Items[1].SubItems[1].Text);
+
+            l.Items[0].Selected = true;
+            Assert.True(n.Visible);
+            n.Value = 7;
+            l.Items[0].Selected = false;
+            l.Items[1].Selected = true;
+            Assert.Equal("7", l.Items[0].SubItems[1].Text);
+            Assert.Equal(new[] { "consigne=7" }, recus);
+
+            l.Depose(new ListViewItem(new[] { "x", "12" }), l.Items[2]);
+            l.Depose(new ListViewItem(new[] { "x", "13" }), l.Items[0]);
+            Assert.Equal("12", l.Items[2].SubItems[1].Text);
+            Assert.Equal("7", l.Items[0].SubItems[1].Text);
+            Assert.Equal(new[] { "consigne=7", "mesure=12" }, recus);
+            f.Close();
         }
     }
 }

@@ -76,7 +76,7 @@ namespace DorviNex
                return;
            }
                     
-            led.LedDraw();
+            LedDraw();
         }
 
         public void AjouteLedImage(Bitmap image)
@@ -91,6 +91,8 @@ namespace DorviNex
             if(led!=null)
             {
             led.LedDraw();
+            // The picture box must get the new bitmap after every draw, since LedDraw replaces it.
+            (pbox != null ? pbox : this).Image = led.displayimage;
             this.Invalidate();
             }
         }
@@ -99,17 +101,18 @@ namespace DorviNex
         /// </summary>
         public void LedOn()
         {
-            led.LedOn();
-            
+            led.m_LedMode = Led16x16.LED_STATE.ON;
+            LedDraw();
         }
         public void LedOff()
         {
-            led.LedOff();
-            
+            led.m_LedMode = Led16x16.LED_STATE.OFF;
+            LedDraw();
         }
         public void LedDisable()
         {
-            led.LedDisable();
+            led.m_LedMode = Led16x16.LED_STATE.DISABLED;
+            LedDraw();
         }
 
         public int LedState
