@@ -839,6 +839,33 @@ namespace ep_tbt
             return false;
         }
 
+        /// <summary>
+        /// Valeurs en hexa d'une réponse "commande, identifiant, valeurs" : un '\r' final est coupé
+        /// et une valeur en erreur vaut 0, pour que le tableau garde ses positions.
+        /// </summary>
+        protected static uint[] ValeursReponse(String[] t_r, string cmd)
+        {
+            uint[] t = new uint[t_r.Length - 2];
+            for (int i = 0; i < t.Length; i++)
+            {
+                string s = t_r[i + 2];
+                if (s.Contains("\r"))
+                {
+                    s = s.Substring(0, s.IndexOf('\r'));
+                }
+                if (s.Contains("erreur!") == false)
+                {
+                    t[i] = uint.Parse(s, System.Globalization.NumberStyles.HexNumber);
+                }
+                else
+                {
+                    Console.WriteLine("Erreur " + cmd + "[" + i + "]");
+                    t[i] = 0;
+                }
+            }
+            return t;
+        }
+
        
 
         #region gestion des parametre et des gain

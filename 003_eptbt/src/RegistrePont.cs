@@ -158,28 +158,7 @@ namespace ep_tbt
 						int l = t_r.Length -2;
 						if(l >0)
 						{
-							uint[] t =  new uint[l];
-							for(int i=0;i<l;i++)
-							{
-								string s = t_r[i+2];
-								// Drops a trailing carriage return before parsing the hex value.
-								if(s.Contains("\r"))
-								{
-									s = s.Substring(0,s.IndexOf('\r'));
-								}
-								// A value reported as an error is stored as 0 so the array keeps
-								// its positions.
-								if(s.Contains("erreur!") == false)
-								{
-									t[i] = uint.Parse(s,System.Globalization.NumberStyles.HexNumber);
-								}
-								else
-								{
-									Console.WriteLine("Erreur "+_cmd+"["+i+"]");
-									t[i] =0;
-								}
-							}
-							tab_valeur = t;
+							tab_valeur = ValeursReponse(t_r, _cmd);
 							return true;	
 						}
 					}

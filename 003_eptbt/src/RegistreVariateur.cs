@@ -94,18 +94,10 @@ namespace ep_tbt
 		/// <returns></returns>
         public override bool UpDateRead(string[] t_r)
         {
-            // réponse à ReadEp : "rmb <adresse> <valeurs en hexa>", une valeur en erreur vaut 0
+            // réponse à ReadEp : "rmb <adresse> <valeurs en hexa>"
             if ((t_r != null) && (t_r.Length > 2) && (t_r[0] == "rmb") && (t_r[1] == _adr.ToString()))
             {
-                uint[] t = new uint[t_r.Length - 2];
-                for (int i = 0; i < t.Length; i++)
-                {
-                    if (t_r[i + 2].Contains("erreur!") == false)
-                    {
-                        t[i] = uint.Parse(t_r[i + 2], System.Globalization.NumberStyles.HexNumber);
-                    }
-                }
-                tab_valeur = t;
+                tab_valeur = ValeursReponse(t_r, "rmb");
                 return true;
             }
             return base.UpDateRead(t_r);
