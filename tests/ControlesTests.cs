@@ -86,8 +86,54 @@ namespace EpMonitor.Tests
             Assert.Equal("1.5 ms 2.25 A", texte(g, p1, c, 0));
         }
 
+        static void Souris(DidaGraph g, string gestion, int x, int y)
+        {
+            typeof(DidaGraph).GetMethod(gestion, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(g, new object[] { g, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
+        public void DidaGraph_sonde_une_courbe_sur_l_axe_secondaire_du_second_plan()
+        {
+            Form f = new Form { Size = new Size(400, 640) };
+            DidaGraph g = new DidaGraph { Dock = DockStyle.Fill };
+            f.Controls.Add(g);
+            f.Show();
+            GraphPane p1 = new GraphPane();
+            GraphPane p2 = new GraphPane();
+            p2.YAxis.Scale.Min = 0;
+            p2.YAxis.Scale.Max = 100;
+            int i = p2.AddYAxis("B");
+            p2.YAxisList[i].Scale.Min = 0;
+            p2.YAxisList[i].Scale.Max = 10;
+            LineItem c = p2.AddCurve("b", new[] { 5.0 }, new[] { 5.0 }, Color.Red);
+            c.YAxisIndex = i;
+            g.RazPanel();
+            g.AjoutePanel(p1);
+            g.AjoutePanel(p2);
+            g.ShowAllGraph();
+            using (Bitmap b = new Bitmap(g.Width, g.Height))
+            using (Graphics gr = Graphics.FromImage(b))
+                g.MasterPane.Draw(gr);
+
+            typeof(DidaGraph).GetMethod("ModeSonde", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { null, null });
+            int x = (int)p2.XAxis.Scale.Transform(5.0);
+            Souris(g, "DidaGraph_MouseDownEvent", x, (int)p2.YAxisList[i].Scale.Transform(5.0));
+            Souris(g, "DidaGraph_MouseUpEvent", x + 20, (int)p2.Chart.Rect.Top + 10);
+            ArrowObj fleche = p2.GraphObjList.OfType<ArrowObj>().Single();
+            Assert.Equal(50.0, fleche.Location.Y2, 6);
+            Assert.EndsWith("B", p2.GraphObjList.OfType<TextObj>().Single().Text);
+            f.Close();
+        }
+
         class ListParamDepot : ListParam
         {
+            public void Defile()
+            {
+                Message m = Message.Create(Handle, 0x0115, System.IntPtr.Zero, System.IntPtr.Zero);
+                WndProc(ref m);
+            }
+
             public void Depose(ListViewItem source, ListViewItem cible)
             {
                 Rectangle r = cible.Bounds;
@@ -111,6 +157,7 @@ namespace EpMonitor.Tests
             l.AjouteParam("consigne", n);
             l.AjouteParam("mode", cb);
             l.AjouteLigne(new ListViewItem(new[] { "mesure", "" }));
+            l.AjouteLigne(new ListViewItem("simple"));
             List<string> recus = new List<string>();
             l.OnParam += (s, e) => recus.Add(e.Param + "=" + e.Valeur);
             Assert.Equal("marche", l.Items[1].SubItems[1].Text);
@@ -123,11 +170,19 @@ namespace EpMonitor.Tests
             Assert.Equal("7", l.Items[0].SubItems[1].Text);
             Assert.Equal(new[] { "consigne=7" }, recus);
 
+            // défiler avec l'éditeur ouvert le valide
+            cb.SelectedIndex = 1;
+            l.Defile();
+            Assert.Equal("arret", l.Items[1].SubItems[1].Text);
+            Assert.Equal(new[] { "consigne=7", "mode=arret" }, recus);
+
             l.Depose(new ListViewItem(new[] { "x", "12" }), l.Items[2]);
             l.Depose(new ListViewItem(new[] { "x", "13" }), l.Items[0]);
+            l.Depose(new ListViewItem(new[] { "x", "14" }), l.Items[3]);
             Assert.Equal("12", l.Items[2].SubItems[1].Text);
             Assert.Equal("7", l.Items[0].SubItems[1].Text);
-            Assert.Equal(new[] { "consigne=7", "mesure=12" }, recus);
+            Assert.Equal("14", l.Items[3].SubItems[1].Text);
+            Assert.Equal(new[] { "consigne=7", "mode=arret", "mesure=12", "simple=14" }, recus);
             f.Close();
         }
     }

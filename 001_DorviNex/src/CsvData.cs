@@ -28,9 +28,8 @@ namespace DorviNex
             
             foreach (ColumnHeader ch in lv.Columns)
                 {
-                    // An empty first title leaves data empty, so the next title gets no separator
-                    // before it.
-                    if (string.IsNullOrEmpty(data))
+                    // Every title after the first gets a separator, even after an empty first title.
+                    if (ch.Index == 0)
                         data += ch.Text;
                     else
                         data += separator + ch.Text;

@@ -366,7 +366,8 @@ namespace DorviNex
                 // still consumed, so ZedGraph does no zoom or pan while in probe mode.
                 plan_sonde = this.MasterPane.FindPane(p);
                 if (plan_sonde == null) return true;
-                plan_sonde.FindNearestObject(p, CreateGraphics(), out f_obj, out plane_i);
+                using (Graphics g = CreateGraphics())
+                    plan_sonde.FindNearestObject(p, g, out f_obj, out plane_i);
       
                 // Clicking an existing label removes it instead of adding one. This relies on each
                 // probe being added as a text at index i followed by its arrow at i+1, so the
@@ -440,13 +441,15 @@ namespace DorviNex
         // coordonnees réelles sur axe optionnel
         private double Y_axe(double y, int i_ax)
         {
-            // Axis 0 is the primary axis and needs no conversion. Otherwise the value is mapped
-            // linearly, for example y=5 on a 0..10 axis with a primary axis of 0..100 gives 50. A
-            // secondary axis whose Min equals its Max divides by zero.
-            if (i_ax == 0) return y;
-            double y1 = (y - this.GraphPane.YAxisList[i_ax].Scale.Min) / (this.GraphPane.YAxisList[i_ax].Scale.Max - this.GraphPane.YAxisList[i_ax].Scale.Min);
-            y1 *= this.GraphPane.YAxis.Scale.Max - this.GraphPane.YAxis.Scale.Min;
-            y1 += this.GraphPane.YAxis.Scale.Min;
+            // Axis 0 of the left list is the primary axis and needs no conversion. Otherwise the
+            // value is mapped linearly from the probed curve's axis in the probed pane, for example
+            // y=5 on a 0..10 axis with a primary axis of 0..100 gives 50. A secondary axis whose
+            // Min equals its Max divides by zero.
+            if (i_ax == 0 && !sonde_curve.IsY2Axis) return y;
+            Axis a = sonde_curve.IsY2Axis ? (Axis)plan_sonde.Y2AxisList[i_ax] : plan_sonde.YAxisList[i_ax];
+            double y1 = (y - a.Scale.Min) / (a.Scale.Max - a.Scale.Min);
+            y1 *= plan_sonde.YAxis.Scale.Max - plan_sonde.YAxis.Scale.Min;
+            y1 += plan_sonde.YAxis.Scale.Min;
             return y1;
         }
         private bool DidaGraph_MouseUpEvent( ZedGraphControl sender, MouseEventArgs e)
@@ -461,7 +464,7 @@ namespace DorviNex
                 // The label is placed where the button was released, in the pane's user
                 // coordinates, while the arrow points to the data point picked at mouse down.
                 plan_sonde.ReverseTransform(p, out x, out y);
-                string ax = plan_sonde.YAxisList[sonde_curve.YAxisIndex].Title.Text;
+                string ax = (sonde_curve.IsY2Axis ? (Axis)plan_sonde.Y2AxisList[sonde_curve.YAxisIndex] : plan_sonde.YAxisList[sonde_curve.YAxisIndex]).Title.Text;
                 string ax2 = plan_sonde.XAxis.Title.Text;
                 // The X value is shown with three decimals and Y with one, each followed by its
                 // axis title, on two lines.

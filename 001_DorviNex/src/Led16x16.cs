@@ -193,11 +193,14 @@ namespace DorviNex
              {
              // Drawing errors, such as a null strip, are swallowed and leave a blank LED.
              g.DrawImage(ledimage, 0, 0, r, GraphicsUnit.Pixel);
-             g.Dispose();
             }
          catch(Exception)
              {
              
+             }
+         finally
+             {
+             g.Dispose();
              }
          
         }

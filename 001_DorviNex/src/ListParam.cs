@@ -90,8 +90,12 @@ namespace DorviNex
         //remove des text_box
         this.Items.Clear();
         // Clearing the items alone would leave the editor controls in place with Tags pointing at
-        // rows that no longer exist.
+        // rows that no longer exist; each one is disposed, and the open row is forgotten.
+        for (int i = this.Controls.Count - 1; i >= 0; i--)
+            this.Controls[i].Dispose();
         this.Controls.Clear();
+        c_select = null;
+        lv_select = null;
     }
     /// <summary>
     /// The control is sized to the value cell of the new row, so the list needs at least two
@@ -141,7 +145,7 @@ namespace DorviNex
     /// </summary>
     public void AjouteLigne(ListViewItem lv)
     {
-        if (lv.SubItems.Count == 0)
+        if (lv.SubItems.Count < 2)
         {
             lv.SubItems.Add(new System.Windows.Forms.ListViewItem.ListViewSubItem());
         }
@@ -210,12 +214,12 @@ namespace DorviNex
 
     protected override void WndProc(ref Message m)
     {
-            // Scrolling would leave the open editor at its old position, so the selection is
-            // dropped and the editor closed before the list moves.
+            // Scrolling would leave the open editor at its old position, so the editor is
+            // closed and the selection dropped before the list moves.
             if (m.Msg == WM_HSCROLL || m.Msg == WM_VSCROLL)
             {
-            SelectedItems.Clear();
             AfficheControl(false);
+            SelectedItems.Clear();
             Focus();
             }
         
