@@ -1,6 +1,8 @@
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DorviNex;
@@ -56,6 +58,20 @@ namespace EpMonitor.Tests
             Assert.Equal(12.0, a.AxisY.Maximum);
             Menu(f, "plageAutoToolStripMenuItem").PerformClick();
             Assert.True(double.IsNaN(a.AxisY.Maximum));
+            Assert.Equal("1", string.Format(CultureInfo.InvariantCulture, a.AxisY.LabelStyle.Format, 1.234));
+
+            // zoom centré : la molette vers le haut réduit de moitié la vue autour de son centre
+            c.ContextMenuStrip.Items.OfType<ToolStripMenuItem>().First(m => m.Name == "zoomCentréeToolStripMenuItem").PerformClick();
+            a.AxisX.ScaleView.Zoom(100, 900);
+            a.AxisY.ScaleView.Zoom(2, 10);
+            typeof(Control).GetMethod("OnMouseWheel", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.None, 0, 50, 50, 120) });
+            Assert.Equal(300.0, a.AxisX.ScaleView.ViewMinimum);
+            Assert.Equal(700.0, a.AxisX.ScaleView.ViewMaximum);
+            Assert.Equal(4.0, a.AxisY.ScaleView.ViewMinimum);
+            Assert.Equal(8.0, a.AxisY.ScaleView.ViewMaximum);
+            a.AxisX.ScaleView.ZoomReset();
+            a.AxisY.ScaleView.ZoomReset();
 
             f.Size = new Size(600, 400);
             f.Show();

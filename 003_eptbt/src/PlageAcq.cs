@@ -87,9 +87,8 @@ namespace ep_tbt
         {
             get 
             { 
-                // With 2 decimals format is "0.00" and this yields "{0:0.0.00}", which is passed
-                // as is to String.Format.
-                return "{0:0."+format+"}";
+                // With 2 decimals format is "0.00" and this yields "{0:0.00}".
+                return "{0:"+format+"}";
             }
         }
         // cadre pouvoir afficher le nombre de chiffre corrrespondant

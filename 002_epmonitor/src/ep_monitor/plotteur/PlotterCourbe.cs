@@ -437,11 +437,13 @@ namespace ep_monitor.plotteur
 
         private void copieToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MemoryStream ms = new MemoryStream();
             // The chart is rendered to a BMP in memory and the bitmap is placed on the clipboard.
-            chart1.SaveImage(ms, ChartImageFormat.Bmp);
-            Bitmap clippedImage = new Bitmap(ms);
-            Clipboard.SetImage(clippedImage);
+            using (MemoryStream ms = new MemoryStream())
+            {
+                chart1.SaveImage(ms, ChartImageFormat.Bmp);
+                using (Bitmap clippedImage = new Bitmap(ms))
+                    Clipboard.SetImage(clippedImage);
+            }
         }
 
         // Evenement Closed
@@ -566,11 +568,11 @@ namespace ep_monitor.plotteur
                     }
                     else
                     {
-                        // Zoom centré
-                        aX1 = xMin/2;
-                        aX2 = xMax/2;
-                        aY1 = yMin/2;
-                        aY2 = yMax/2;
+                        // Zoom centré : the window is halved around its centre, 0..10 becomes 2.5..7.5.
+                        aX1 = xMin + (xMax - xMin) / 4;
+                        aX2 = xMax - (xMax - xMin) / 4;
+                        aY1 = yMin + (yMax - yMin) / 4;
+                        aY2 = yMax - (yMax - yMin) / 4;
                     }
                     this.chart1.ChartAreas[0].AxisX.ScaleView.Zoom(aX1, aX2);
                     this.chart1.ChartAreas[0].AxisY.ScaleView.Zoom(aY1, aY2);
