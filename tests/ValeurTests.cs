@@ -1,4 +1,9 @@
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Xml.Serialization;
 using ep_tbt;
+using ep_tbt.Registre;
 using Xunit;
 
 namespace EpMonitor.Tests
@@ -93,6 +98,90 @@ namespace EpMonitor.Tests
             Assert.True(e.SetParamCalcul("modePRF", 2));
             e.Valeur = 2268;
             Assert.Equal(2.18165, e.ValeurDouble, 5);
+        }
+        [Fact]
+        public void Chaque_conversion_ecrit_la_valeur_qu_elle_relit()
+        {
+            EpValeur e = V("Wh", RegistreEp.type_param.ENTIER_32);
+            e.ValeurDouble = 0.43633;
+            Assert.Equal(816480u, e.Valeur);
+
+            e = V("%", RegistreEp.type_param.ENTIER_16);
+            e.ValeurDecimal = 100;
+            Assert.Equal(65535u, e.Valeur);
+            e = V("%", RegistreEp.type_param.ENTIER_32);
+            e.Valeur = uint.MaxValue;
+            Assert.Equal(100.0, e.ValeurDouble, 6);
+
+            e = V("Hz", RegistreEp.type_param.ENTIER_8);
+            e.ValeurDouble = 50;
+            Assert.Equal(200u, e.Valeur);
+            Assert.Equal(50.0, e.ValeurDouble, 0);
+
+            e = V("Nm");
+            Assert.True(e.SetParamCalcul("Div", 2));
+            e.ValeurDouble = 1;
+            Assert.Equal(1.0, e.ValeurDouble, 2);
+            Assert.True(e.SetParamCalcul("Type", 1));
+            e.ValeurDouble = 200;
+            Assert.Equal(2u, e.Valeur);
+
+            e = V("ts/s²", RegistreEp.type_param.ENTIER_32);
+            e.ValeurDouble = -500;
+            Assert.Equal(-500.0, e.ValeurDouble);
+
+            e = V("ms", RegistreEp.type_param.ENTIER_32);
+            e.ValeurDecimal = 1.001m;
+            Assert.Equal(1001u, e.Valeur);
+
+            e = new EpValeur();
+            e.tab_param = new[] { P("codeur", "1000"), P("Tev", "10") };
+            e.Unite = "%/tr/s²";
+            e.Valeur = 100;
+            Assert.Equal(9.0, e.ValeurDouble, 6);
+
+            e = V(" °");
+            Assert.True(e.SetParamCalcul("PERIODE", 400));
+            e.Valeur = 50;
+            Assert.Equal(100.0, e.ValeurDouble);
+        }
+
+        static T Relit<T>(T o)
+        {
+            XmlSerializer s = new XmlSerializer(typeof(T));
+            StringWriter w = new StringWriter();
+            s.Serialize(w, o);
+            return (T)s.Deserialize(new StringReader(w.ToString()));
+        }
+
+        [Fact]
+        public void Une_valeur_ecrite_en_XML_se_relit_sous_une_culture_a_virgule()
+        {
+            CultureInfo avant = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                EpValeur e = new EpValeur();
+                e.Unite = "V";
+                e.Gain = "10.5";
+                e.Valeur = 100;
+                EpValeur r = Relit(e);
+                Assert.Equal(100u, r.Valeur);
+                Assert.Equal(10.5, r.gain);
+                Assert.Equal(e.ValeurDouble, r.ValeurDouble, 6);
+                Assert.Equal(e.ValeurDouble, double.Parse(r.ValFloat, CultureInfo.InvariantCulture), 6);
+                r.ValChar = r.ValChar;
+                Assert.Equal(100u, r.Valeur);
+                Assert.Equal(0u, Relit(new EpValeur()).Valeur);
+
+                MesureVariable m = new MesureVariable { Gain = "0.5" };
+                m.Unite = "A";
+                Assert.Equal(m.LitValeurDouble(2047), Relit(m).LitValeurDouble(2047), 6);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = avant;
+            }
         }
     }
 }

@@ -7,7 +7,7 @@ namespace ep_tbt
 	/// </summary>
 	class CalculAmplitude : ICalculValeur
 	{
-		int v_max;
+		uint v_max;
 
 		public CalculAmplitude(RegistreEp.type_param t)
 		{
@@ -20,15 +20,14 @@ namespace ep_tbt
 					v_max = 511;
 					break;
                 case RegistreEp.type_param.ENTIER_12:
-					// 12 and 16 bits use 2^n as full scale, while 8 and 9 bits use 2^n - 1.
-					v_max = 4096;
+					// Every width uses 2^n - 1, the largest value its register holds.
+					v_max = 4095;
 					break;
                 case RegistreEp.type_param.ENTIER_16:
-					v_max = 65536;
+					v_max = 65535;
 					break;
                 case RegistreEp.type_param.ENTIER_32:
-					// A full scale of 0 makes ConvToDouble divide by zero and makes Gain infinite.
-					v_max = 0;
+					v_max = uint.MaxValue;
 					break;
 				default:
 					// Unknown types use a full scale of 1, so 1 % writes 0.01 and rounds to 0.
@@ -71,9 +70,8 @@ namespace ep_tbt
 		/// <returns></returns>
 		public double ConvToDouble(uint v_reg)
 		{
-		    // 100u * v_reg is computed in uint before conversion and wraps once v_reg exceeds
-		    // about 42.9 million.
-		    double v_d = Convert.ToDouble(100u*v_reg);
+		    // Computed in double, so a 32-bit register value does not wrap.
+		    double v_d = 100.0 * v_reg;
 		    v_d /= v_max;
 		    return v_d;
 		}

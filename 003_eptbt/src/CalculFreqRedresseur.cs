@@ -32,8 +32,9 @@ namespace ep_tbt
             // A zero frequency or divider returns 0 instead of dividing by zero.
             if (v > 0 && div > 0)
             {
-                // Example with div 1 and 1000.0: 50000000 / (4 * 1000 * 1) = 12500.
-                di = f_osc / ((4 * v) * div);
+                // Inverse of ConvToDouble, with the same divider term 2^31 / (div * 256). Example
+                // with div 6710 and 50.0: 50000000 / (4 * 50 * 1250.2) = 200.
+                di = f_osc / ((4 * v) * (2147483648.0 / Convert.ToDouble(div << 8)));
                 rep = Convert.ToUInt32(di);
             }
             return rep;
@@ -65,8 +66,6 @@ namespace ep_tbt
                 // Shifting div by 8 overflows a uint once div reaches 2^24. Example with div 1:
                 // 2^31 / 256 = 8388608.
                 di = 2147483648.0 / Convert.ToDouble(div << 8);
-                // This is not the exact inverse of ConvToInt: the divider term here is 2^31 / (div
-                // * 256).
                 di = f_osc / ((4 * di) * v_reg);
             }
             return di;

@@ -112,12 +112,13 @@ namespace ep_tbt
             _tev = t;
         }
         /// <summary>
-        /// The parameter array is ignored; codeur and Tev both start at 1.
+        /// codeur and Tev start at 1 and are then read from the parameter array.
         /// </summary>
         public CalculKbnn(ParamValeur[] t_p)
         {
             _codeur = 1;
             _tev = 1;
+            SetParamCalcul(t_p);
         }
 		#endregion
 

@@ -63,14 +63,13 @@ namespace ep_tbt
             }
         }
         /// <summary>
-        /// The key "PERIODE" sets angle_max, not periode; LitParamCalcul reads the same field back,
-        /// so the two stay consistent with each other.
+        /// The key "PERIODE" sets periode; LitParamCalcul reads the same field back.
         /// </summary>
         public bool SetParamCalcul(string n, decimal d)
         {
             if (n == "PERIODE")
             {
-                angle_max = Convert.ToUInt32(d);
+                periode = Convert.ToUInt32(d);
                 return true;
             }
             else return false;
@@ -83,7 +82,7 @@ namespace ep_tbt
         {
             if (n == "PERIODE")
             {
-                d = Convert.ToDecimal(angle_max);
+                d = Convert.ToDecimal(periode);
                 return true;
             }
             else return false;

@@ -101,9 +101,9 @@ namespace ep_tbt
             {
                 if (pv.Nom == "gain_freq")
                 {
-                    // Unlike the single-value overload, a zero Valeur here yields an infinite
-                    // gain, not a skipped update.
-                    _gain = 1000 / Convert.ToDouble(pv.Valeur);
+                    // As in the single-value overload, a zero Valeur is ignored.
+                    if (Convert.ToDouble(pv.Valeur) != 0)
+                        _gain = 1000 / Convert.ToDouble(pv.Valeur);
                     break;
                 }
             }

@@ -30,6 +30,7 @@ namespace ep_tbt
             _gain = 0;
             _div = 1;
             a_param = new ArrayList();
+            InitEpValeur();
         }
         /// <summary>
         /// The parameter list is shared with the source, not copied, so a change to one copy's
@@ -317,9 +318,7 @@ namespace ep_tbt
         [XmlElement("ValFloat")]
         public string ValFloat
         {
-            // Throws if no conversion has been chosen yet, since the unit setter is what creates
-            // it.
-            get {return calcul.ConvToDouble(_valeur).ToString(); }
+            get {return calcul.ConvToDouble(_valeur).ToString(CultureInfo.InvariantCulture); }
             set {
                 // The invariant culture keeps a '.' decimal separator whatever the Windows locale.
                 double v =  double.Parse(value, CultureInfo.InvariantCulture);
@@ -330,9 +329,8 @@ namespace ep_tbt
         [XmlElement("ValUnite")]
         public string ValUnite
         {
-            // Formatted with the current culture, but the setter parses invariant, so a comma
-            // locale does not read back its own output.
-            get { return calcul.ConvToDouble(_valeur).ToString(); }
+            // Formatted and parsed with the invariant culture, so any locale reads back its output.
+            get { return calcul.ConvToDouble(_valeur).ToString(CultureInfo.InvariantCulture); }
             set
             {
                 _valeur = calcul.ConvToInt(decimal.Parse(value, CultureInfo.InvariantCulture));
@@ -354,8 +352,8 @@ namespace ep_tbt
         public string ValChar
         {
             get { return _valeur.ToString(); }
-            // Stores the character's code, so "A" becomes 65; an empty string throws.
-            set { Valeur = value[0]; }
+            // Reads back the decimal digits that the getter writes.
+            set { Valeur = UInt32.Parse(value); }
         }
         [XmlElement("Unite")]
         public string Unite
@@ -370,16 +368,22 @@ namespace ep_tbt
             set
             {
                 _unite = value;
-                // Changing the unit rebuilds the conversion, so Gain, Offset and parameters must
-                // be set before Unite for them to take effect.
+                // Changing the unit rebuilds the conversion; Gain and Div rebuild it too, so they
+                // may come after Unite.
                 InitEpValeur();
             }
         }
         [XmlElement("Gain")]
         public string Gain
         {
-            get { return _gain.ToString(); }
-            set { _gain = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture); }
+            get { return _gain.ToString(CultureInfo.InvariantCulture); }
+            set
+            {
+                _gain = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+                InitEpValeur();
+                if (a_param.Count > 0)
+                { calcul.SetParamCalcul(tab_param); }
+            }
         }
         [XmlIgnore()]
         public double gain
@@ -486,7 +490,13 @@ namespace ep_tbt
         [XmlElement("Div")]
         public double Div
         {
-            set { _div = value; }
+            set
+            {
+                _div = value;
+                InitEpValeur();
+                if (a_param.Count > 0)
+                { calcul.SetParamCalcul(tab_param); }
+            }
             get { return _div; }
         }
         /// <summary>

@@ -309,7 +309,7 @@ namespace ep_tbt
 		/// <returns></returns>
 		public uint ConvToInt(decimal d)
 		{
-			return Convert.ToUInt32(d);
+			return ConvToInt(Convert.ToDouble(d));
 		}
 	    public string FormatDeci
 	    {

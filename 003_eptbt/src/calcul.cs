@@ -38,7 +38,7 @@ namespace ep_tbt {
 		}
   //--------------------------
 		public double Gain {
-			get { return 0.70588; }
+			get { return (double)max_degre / max_inc; }
 		}
   //--------------------------
 		public string FormatDeci {
@@ -60,7 +60,7 @@ namespace ep_tbt {
   //--------------------------
 		public bool LitParamCalcul(string n,ref decimal d) {return false;}
   //--------------------------
-		public uint MaxInc { get { return 255; } }
+		public uint MaxInc { get { return (uint)max_inc; } }
   //--------------------------
 		public bool Signed { get { return false; } }
   //=====================================fin de classe================
@@ -73,8 +73,8 @@ namespace ep_tbt
 {
 	/// <summary>
 	/// Torque scaling whose formula depends on _type: 1 gives count = div*v/gain, 2 gives count =
-	/// v*div, and any other value gives count = gain*v (with the default gain of 226.81, 1.0
-	/// becomes 227).
+	/// v*div, and any other value gives count = gain*div*v (with the default gain of 226.81 and
+	/// div 1, 1.0 becomes 227).
 	/// </summary>
 	public class CalculCouple :ICalculValeur{
 		private int _type;
@@ -95,13 +95,11 @@ namespace ep_tbt
   //--------------------------
 		public uint ConvToInt(double v){
 			if (_type == 1) {
-				// The (uint) cast truncates toward zero before Convert.ToUInt32 sees the value, so
-				// this branch never rounds.
-				return Convert.ToUInt32((uint)(_div * v / _gain));
+				return Convert.ToUInt32(_div * v / _gain);
 			} else if (_type == 2) {
 				return Convert.ToUInt32(v * _div);
 			}
-			return Convert.ToUInt32(_gain * v);
+			return Convert.ToUInt32(_gain * _div * v);
 		}
 
   //--------------------------

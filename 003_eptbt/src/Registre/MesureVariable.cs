@@ -31,7 +31,7 @@ namespace ep_tbt.Registre
         public string Gain
         {
             set { _gain = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture); }
-            get { return _gain.ToString(); }
+            get { return _gain.ToString(CultureInfo.InvariantCulture); }
         }
         [XmlElement("Offset")]
         public string OffsetHexa

@@ -26,8 +26,9 @@ namespace ep_tbt.calcul
 
 	  //--------------------------
 			public uint ConvToInt(double d) {
+				// Signed, like ConvToDouble: a negative value is stored in two's complement.
 				double v = d / Gain;
-				return Convert.ToUInt32(v);
+				return (uint)Convert.ToInt32(v);
 			}
 
 	  //--------------------------

@@ -16,12 +16,11 @@ namespace ep_tbt.calcul
         }
 
         /// <summary>
-        /// Scaling by 100 is not the inverse of ConvToDouble, so writing a value back does not give
-        /// the raw read.
+        /// Inverse of ConvToDouble: the value divided by Gain.
         /// </summary>
         public uint ConvToInt(double d)
         {
-			return Convert.ToUInt32(100*d);
+			return Convert.ToUInt32(d / Gain);
         }
 
         public double ConvToDouble(uint v)

@@ -18,9 +18,8 @@ namespace ep_tbt.calcul
 
         public uint ConvToInt(double d)
         {
-            // The explicit cast truncates, so 0.0019 gives 1 and not 2; a negative input gives no
-            // valid count.
-            return (Convert.ToUInt32((uint)(1000*d)));
+            // Rounded to the nearest count, so 1.001 gives 1001; a negative input throws.
+            return (Convert.ToUInt32(1000*d));
         }
 
         public double ConvToDouble(uint v)
