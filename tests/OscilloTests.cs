@@ -40,6 +40,10 @@ namespace EpMonitor.Tests
             var pts = v.GetTabPoint(new[] { 0, 51 }, 0.5);
             Assert.Equal(0.5, pts[1].X);
             Assert.Equal(20.0, pts[1].Y, 6);
+
+            v = new VoieOscillo(0, "x", "inc", 0, false);
+            v.ModifVoie("x", "%", false);
+            Assert.Equal(100.0, v.Calcul(255), 6);
         }
 
         [Fact]
@@ -74,8 +78,13 @@ namespace EpMonitor.Tests
 
             CalCulOscillo mg = Cree("FMG(A)", "FMG(A);A;Nb point=4");
             mg.RunCalcul(new ArrayList { new double[] { 1, 2, 3, 4, 5, 6, 7, 8 } }, 1000);
-            Assert.Equal(4, mg.Calcul.TabPoint.Count);
+            Assert.Equal(5, mg.Calcul.TabPoint.Count);
             Assert.Equal(2.5, mg.Calcul.TabPoint[0].Y);
+
+            CalCulOscillo c = new CalCulOscillo();
+            c.conf = new ConfCalcul { NomFct = "A+B", Param = "A+B" };
+            c.RunCalcul(new ArrayList { a, b }, 1000);
+            Assert.Equal(5.0, c.Calcul.TabPoint[0].Y);
         }
 
         [Fact]
@@ -88,6 +97,24 @@ namespace EpMonitor.Tests
 
             y = Fft(i => Sinus(100, i));
             Assert.All(y, a => Assert.True(a < 0.01));
+
+            // Blackman : 0,42 sur la raie, 0,04 deux raies plus loin
+            CalCulOscillo b = Cree("FFT(A)", "FFT(A);A;x=Backman");
+            b.RunCalcul(new ArrayList { Echantillons(256, i => Sinus(20, i)) }, 10000);
+            Assert.Equal(0.42, b.Calcul.TabPoint[20].Y, 3);
+            Assert.Equal(0.04, b.Calcul.TabPoint[22].Y, 3);
+
+            // 1000 échantillons : la FFT porte sur les 512 premiers
+            y = Y("FFT(A)", 10000, Echantillons(1000, i => System.Math.Sin(2 * System.Math.PI * 40 * i / 512)));
+            Assert.Equal(128, y.Length);
+            Assert.Equal(1.0, y[40], 3);
+        }
+
+        static double[] Echantillons(int n, System.Func<int, double> signal)
+        {
+            double[] e = new double[n];
+            for (int i = 0; i < e.Length; i++) e[i] = signal(i);
+            return e;
         }
 
         static double Sinus(int raie, int i)
@@ -97,9 +124,7 @@ namespace EpMonitor.Tests
 
         static double[] Fft(System.Func<int, double> signal)
         {
-            double[] e = new double[256];
-            for (int i = 0; i < e.Length; i++) e[i] = signal(i);
-            return Y("FFT(A)", 10000, e);
+            return Y("FFT(A)", 10000, Echantillons(256, signal));
         }
 
         [Fact]

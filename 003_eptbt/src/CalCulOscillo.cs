@@ -11,7 +11,7 @@ namespace ep_tbt
     {        
         public CalCulOscillo()
         {
-            // With this constructor no calculation exists until conf is assigned with Modif set.
+            // With this constructor no calculation exists until conf is assigned.
             _conf = new ConfCalcul();
             a_point = new ArrayList();
             calcul = null;
@@ -109,7 +109,8 @@ namespace ep_tbt
                 // throws.
                 _conf = value as ConfCalcul;
 
-                if (_conf.Modif)
+                // A trace that has no calculation yet builds it from the new configuration.
+                if (_conf.Modif || calcul == null)
                 { SetCalcul(); }
                 else
                 { calcul.Param = _conf.Param; }

@@ -55,16 +55,17 @@ namespace ep_tbt
         /// </summary>
         void CalculNumOfbit()
         {
-            // Finds nb_bit with 1<<nb_bit == nb_point, e.g. 256 gives 8. If nb_point is not a
-            // power of two, no i matches and the loop never ends.
+            // Finds the largest nb_bit with 1<<nb_bit <= nb_point, e.g. 256 gives 8. A count that
+            // is not a power of two is cut to that power, e.g. 1000 gives 512 points.
             if (nb_point > 0)
             {
                 int i = 0;
                 while (true)
                 {
-                    if (nb_point == (1 << i))
+                    if (nb_point < (2 << i))
                     {
                         nb_bit = i;
+                        nb_point = 1 << i;
                         break;
                     }
                     i++;
@@ -144,7 +145,7 @@ namespace ep_tbt
         }
 
         /// <summary>
-        /// Blackman-style coefficient 0.42-0.5cos+0.21cos(2x), applied to the offset-corrected
+        /// Blackman coefficient 0.42-0.5cos+0.08cos(2x), applied to the offset-corrected
         /// sample.
         /// </summary>
         double[] W_Backman(double[] tab_e)
@@ -152,7 +153,7 @@ namespace ep_tbt
             double[] tab_s = new double[nb_point];
             for (int i = 0; i < nb_point; i++)
             {
-                double mul_f = 0.42 - 0.5 * System.Math.Cos(i * 2.0 * System.Math.PI / (double)(nb_point)) + 0.21 * System.Math.Cos(i * 4.0 * System.Math.PI / (double)(nb_point));
+                double mul_f = 0.42 - 0.5 * System.Math.Cos(i * 2.0 * System.Math.PI / (double)(nb_point)) + 0.08 * System.Math.Cos(i * 4.0 * System.Math.PI / (double)(nb_point));
                 tab_s[i] = (float)mul_f * (tab_e[i] - offset);
             }
             return tab_s;
@@ -261,7 +262,7 @@ namespace ep_tbt
 
         /// <summary>
         /// Only single-input calls are processed. Any other count leaves the previous result in
-        /// place. The input length must be a power of two (see CalculNumOfbit).
+        /// place. An input length that is not a power of two is cut to one (see CalculNumOfbit).
         /// </summary>
         public void Calcul(ArrayList a_pt, uint fe)
         {
@@ -461,13 +462,13 @@ namespace ep_tbt
         }
 
         /// <summary>
-        /// Uses fe/NbPoint, which is 4× the bin spacing used for the points.
+        /// The bin spacing fe/N used for the points.
         /// </summary>
         double Resolution
         {
             get
             {
-                return fe / ((double)NbPoint);
+                return fe / ((double)nb_point);
             }
         }
 

@@ -120,9 +120,8 @@ namespace ep_tbt
         /// <param name="c">conf voie</param>
         public void SetConfVoie(int v, IConf c)
         {
-            // The test allows v equal to Count, and that index throws in the ArrayList, so only
-            // existing ranks can be replaced.
-            if (v <= a_cv.Count)
+            // Only existing ranks can be replaced.
+            if (v < a_cv.Count)
             {
                 a_cv[v] = c;
             }

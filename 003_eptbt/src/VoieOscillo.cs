@@ -189,14 +189,14 @@ namespace ep_tbt
 #endregion
 
         /// <summary>
-        /// Because a conversion already exists, SetGainUnite will not replace it, so a new unit or
-        /// sign does not change the conversion.
+        /// The conversion is dropped first, so SetGainUnite builds it for the new unit and sign.
         /// </summary>
         public void ModifVoie(string n, string u, bool s)
         {
             _nom = n;
             _unite = u;
             _signed = s;
+            calcul = null;
             SetGainUnite();
         }
 

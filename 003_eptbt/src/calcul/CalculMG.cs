@@ -86,10 +86,10 @@ namespace ep_tbt.calcul
 
                 double[] tab_p = a_pt[0] as double[];
                 a_point.Clear();
-                // Moving average over nb_point samples; 100 samples with nb_point 10 give 90
+                // Moving average over nb_point samples; 100 samples with nb_point 10 give 91
                 // points. An array shorter than nb_point gives no points, and nb_point 0 divides
                 // by zero, giving NaN.
-                for(int i=0;i<(tab_p.Length-nb_point);i++)
+                for(int i=0;i<=(tab_p.Length-nb_point);i++)
                 {
                     PointPair pp = new PointPair();
                     // Each point's X value is the time of its first sample, scaled to the display
@@ -143,9 +143,8 @@ namespace ep_tbt.calcul
         /// </summary>
         public double Xmax
         {
-            // Subtracts nb_point again from a count that is already shortened by the average, and
-            // can be negative when there are few points.
-            get { return this.FacteurUniteTemps * (a_point.Count-nb_point) * te; }
+            // The point count is already shortened by the average window.
+            get { return this.FacteurUniteTemps * a_point.Count * te; }
         }
         /// <summary>
         /// Unité utilisée sur l'échelle des abscisses (Temps)
