@@ -65,6 +65,17 @@ namespace EpMonitor.Tests
         }
 
         [Fact]
+        public void RegistrePont_garde_son_identifiant_et_sa_table()
+        {
+            RegistrePont r = (RegistrePont)Charge().ListRegistre.LitRegistre("mesures");
+            r.Ident = r.Ident;
+            Assert.Equal("rt a", r.ReadEp());
+
+            r = new RegistrePont("p", "rt", 'b', "inc", RegistreEp.type_param.ENTIER_16, RegistreEp.access.Read);
+            Assert.Null(r.LitTabValeur(0, 0));
+        }
+
+        [Fact]
         public void Reponses_d_un_registre_fpga_All_et_du_variateur()
         {
             Zep230 zep = Charge();
@@ -118,6 +129,7 @@ namespace EpMonitor.Tests
             zep.module.AddListRegistre(f);
             Assert.NotNull(zep.ListRegistre.LitRegistre("ajout"));
             Assert.Null(zep.ListRegistre.LitRegistre("etat"));
+            zep.module.AddListRegistre(f);
             zep.module.RemoveListRegistre();
             Assert.Null(zep.ListRegistre.LitRegistre("ajout"));
             Assert.NotNull(zep.ListRegistre.LitRegistre("etat"));

@@ -21,6 +21,12 @@ namespace EpMonitor.Tests
             Assert.False(d.ReceiveTrame());
             Assert.Equal(CommandeEP.Etat.Ok, d.etat);
             Assert.Equal(new byte[] { 0xA1, 0xA2, 0xB1, 0xB2 }, d.tab_byte);
+
+            // deux trames dans le même bloc reçu
+            d = new DownloadRam(0x2000, 4);
+            d.SetData(new byte[] { (byte)'.', 3, 0xA1, 0xA2, (byte)'.', 3, 0xB1, 0xB2 });
+            Assert.False(d.ReceiveTrame());
+            Assert.Equal(new byte[] { 0xA1, 0xA2, 0xB1, 0xB2 }, d.tab_byte);
         }
 
         [Fact]
@@ -42,10 +48,14 @@ namespace EpMonitor.Tests
             Assert.True(p.Loadbin(f));
             Assert.Equal(3, p.NbBloc(2));
             byte[] b = new byte[2];
-            Assert.Equal(2, p.Read(b, 2, 2));
+            Assert.Equal(2, p.Read(ref b, 2, 2));
             Assert.Equal(new byte[] { 3, 4 }, b);
-            Assert.Equal(0, p.Read(b, 4, 2));
+            Assert.Equal(0, p.Read(ref b, 4, 2));
+            byte[] n = null;
+            Assert.Equal(3, p.Read(ref n, 0, 3));
+            Assert.Equal(new byte[] { 1, 2, 3 }, n);
             Assert.Equal("0102030405", p.ToString());
+            Assert.False(p.Loadbin(f + ".absent"));
         }
     }
 }

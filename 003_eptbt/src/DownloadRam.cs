@@ -134,14 +134,18 @@ namespace ep_tbt
                     {
                         buffer[rang_buffer++] = b;
                         r_trame++;
-                        // Ends the frame on its declared length or when the buffer is full. Any
-                        // bytes left in this chunk are dropped.
+                        // Ends the frame on its declared length or when the buffer is full. The
+                        // rest of the chunk may hold the next frame, so it is read on unless the
+                        // buffer is full.
                         if ((r_trame == l_trame) || (rang_buffer == taille))
                         {
                             l_trame = 0;
                             r_trame = 0;
                             debut = false;
-                            return;
+                            if (rang_buffer == taille)
+                            {
+                                return;
+                            }
                         }
                     }
                 }

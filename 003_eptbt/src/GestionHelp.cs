@@ -16,9 +16,9 @@ namespace ep_tbt
             string p = Application.StartupPath;
             if (p.Contains("\\bin"))
             {
-                // When running from a bin folder, the path is cut at that \bin, keeping the
+                // When running from a bin folder, the path is cut at the last \bin, keeping the
                 // backslash before it.
-                p = p.Substring(0, p.IndexOf("\\bin") + 1);
+                p = p.Substring(0, p.LastIndexOf("\\bin") + 1);
             }
             else
                 p += "\\";

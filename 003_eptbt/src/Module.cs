@@ -75,13 +75,16 @@ namespace ep_tbt
           {
               try
               {
-                  TextReader tw = new StreamReader(f);
-                  XmlSerializer reader = new XmlSerializer(typeof(ListRegistreEp));
-                  // Call the Deserialize Method to restore the object's state.
                   ListRegistreEp l_reg = new ListRegistreEp();
-                  // If Deserialize throws, the reader is never closed and nothing is added.
-                  l_reg = ((ListRegistreEp)reader.Deserialize(tw));
-                  tw.Close();
+                  // If Deserialize throws, the reader is closed and nothing is added.
+                  using (TextReader tw = new StreamReader(f))
+                  {
+                      XmlSerializer reader = new XmlSerializer(typeof(ListRegistreEp));
+                      // Call the Deserialize Method to restore the object's state.
+                      l_reg = ((ListRegistreEp)reader.Deserialize(tw));
+                  }
+                  // An added list already loaded is replaced, so the new one takes index 1.
+                  RemoveListRegistre();
                   a_l_registre.Add(l_reg);
                   // From here on ListRegistre returns the added list rather than the standard one.
                   r_registre = 1;
@@ -473,12 +476,13 @@ namespace ep_tbt
               try
               {
                   XmlSerializer s_xml = new XmlSerializer(typeof(ListSauveRegister));
-                  XmlTextReader tw_xml = new XmlTextReader(fichier);
-                  // With a null resolver the reader does not fetch external resources while
-                  // parsing the saved file.
-                  tw_xml.XmlResolver = null;
-                  l_sr = (ListSauveRegister)s_xml.Deserialize(tw_xml);
-                  tw_xml.Close();
+                  using (XmlTextReader tw_xml = new XmlTextReader(fichier))
+                  {
+                      // With a null resolver the reader does not fetch external resources while
+                      // parsing the saved file.
+                      tw_xml.XmlResolver = null;
+                      l_sr = (ListSauveRegister)s_xml.Deserialize(tw_xml);
+                  }
                   // The values go into the list currently returned by ListRegistre, which may be
                   // the added list.
                   ListRegistre.LoadSauveValeur(l_sr);

@@ -18,6 +18,8 @@ namespace ep_tbt
         //----------------------------------------------
         public bool Loadbin(string n)
         {
+            // A failed load leaves no image, so the old one is not taken for the new file.
+            buffer = null;
             if (File.Exists(n))
             {
                 FileStream fs = new FileStream(n, FileMode.Open, FileAccess.Read);
@@ -44,7 +46,7 @@ namespace ep_tbt
             return false;
         }
         //------------------------------------------
-        public int Read(byte[] a_b, int s,int l)
+        public int Read(ref byte[] a_b, int s,int l)
         {
             int i = 0;
 

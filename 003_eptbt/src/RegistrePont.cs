@@ -24,6 +24,7 @@ namespace ep_tbt
         {
             ident = id;
             _cmd = c;
+            _tab = new Registre.TabEpValeur();
         }
 
         public RegistrePont(string n, string c, ushort id, string u, type_param t, access a, uint v = 0)
@@ -31,6 +32,7 @@ namespace ep_tbt
         {
             ident = id;
             _cmd = c;
+            _tab = new Registre.TabEpValeur();
         }
 
         [XmlElement("TabEpValeur")]
@@ -71,12 +73,12 @@ namespace ep_tbt
         {
             get
             {
-                return ident.ToString();
+                return Convert.ToChar(ident).ToString();
             }
             set
             {
-                // Stores the character code of the first character; Ident's getter returns that
-                // code as a number, not the character.
+                // Stores the character code of the first character; the getter gives that
+                // character back.
                 ident = value[0];
             }
         }
@@ -152,7 +154,7 @@ namespace ep_tbt
 			{
 				if(t_r[0] ==_cmd)
 				{
-					if(t_r[1] == Convert.ToChar(ident).ToString())
+					if(t_r.Length > 1 && t_r[1] == Convert.ToChar(ident).ToString())
 					{
 						//les 2 commande correspondent
 						int l = t_r.Length -2;

@@ -53,8 +53,9 @@ namespace ep_tbt
         }
         public void Dispose()
         {
-            // Throws if Start was never called, because the watcher is only created there.
-            m_watcher.Dispose();
+            // The watcher exists only once Start has been called.
+            if (m_watcher != null)
+                m_watcher.Dispose();
         }
         ManagementEventWatcher m_watcher;
     }

@@ -50,16 +50,17 @@ namespace ep_tbt {
                 Console.WriteLine("chargement conf: "+str_f);
                 try {
 
-                    TextReader t_tb = new StreamReader(str_f);
-                    XmlSerializer t_xml = new XmlSerializer(typeof(Module));
-                    XmlReaderSettings x_s = new XmlReaderSettings();
-                    // DTDs are ignored and external resolution is disabled, so no outside
-                    // resources are fetched while parsing.
-                    x_s.DtdProcessing = DtdProcessing.Ignore;
-                    x_s.XmlResolver = null;
+                    using (TextReader t_tb = new StreamReader(str_f))
+                    {
+                        XmlSerializer t_xml = new XmlSerializer(typeof(Module));
+                        XmlReaderSettings x_s = new XmlReaderSettings();
+                        // DTDs are ignored and external resolution is disabled, so no outside
+                        // resources are fetched while parsing.
+                        x_s.DtdProcessing = DtdProcessing.Ignore;
+                        x_s.XmlResolver = null;
 
-                    _module = (Module)t_xml.Deserialize(XmlReader.Create(t_tb, x_s));
-                    t_tb.Close();
+                        _module = (Module)t_xml.Deserialize(XmlReader.Create(t_tb, x_s));
+                    }
                 } catch (Exception ex) {
                     Console.WriteLine(ex.ToString());
 				}
@@ -113,6 +114,9 @@ namespace ep_tbt {
                         t = true;
                         break;
                     case "rc":
+                        // Without a value nothing is sent and the call returns false.
+                        if (t_s.Length < 2)
+                            break;
                         val = double.Parse(t_s[1]);
                         val /= 100;
                         val *= 255;
@@ -155,7 +159,7 @@ namespace ep_tbt {
                             s = result;
                         }
 						
-                        int t=s.Count<char>(f=>f=='\r');
+                        int t=result.Count<char>(f=>f=='\r');
 			
                         if (t > 1) {
                             Console.WriteLine("pb rx ="+t.ToString()+" "+s);

@@ -25,11 +25,13 @@ namespace ep_tbt.ModBus
             {
                 try
                 {
-                    // If deserialization throws, the reader is not closed.
-                    System.IO.TextReader reader = new System.IO.StreamReader(s);
-                    XmlSerializer serializer = new XmlSerializer(typeof(ModbusModule));
-                    ModbusModule lac = (ModbusModule)serializer.Deserialize(reader);
-                    reader.Close();
+                    // If deserialization throws, the reader is closed all the same.
+                    ModbusModule lac;
+                    using (System.IO.TextReader reader = new System.IO.StreamReader(s))
+                    {
+                        XmlSerializer serializer = new XmlSerializer(typeof(ModbusModule));
+                        lac = (ModbusModule)serializer.Deserialize(reader);
+                    }
                     // Each call adds another module, even if the same one is already loaded.
                     a_module.Add(lac);
                 }
