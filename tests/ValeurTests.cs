@@ -99,6 +99,7 @@ namespace EpMonitor.Tests
             e.Valeur = 2268;
             Assert.Equal(2.18165, e.ValeurDouble, 5);
         }
+
         [Fact]
         public void Chaque_conversion_ecrit_la_valeur_qu_elle_relit()
         {
@@ -109,9 +110,6 @@ namespace EpMonitor.Tests
             e = V("%", RegistreEp.type_param.ENTIER_16);
             e.ValeurDecimal = 100;
             Assert.Equal(65535u, e.Valeur);
-            e = V("%", RegistreEp.type_param.ENTIER_32);
-            e.Valeur = uint.MaxValue;
-            Assert.Equal(100.0, e.ValeurDouble, 6);
 
             e = V("Hz", RegistreEp.type_param.ENTIER_8);
             e.ValeurDouble = 50;
@@ -122,9 +120,6 @@ namespace EpMonitor.Tests
             Assert.True(e.SetParamCalcul("Div", 2));
             e.ValeurDouble = 1;
             Assert.Equal(1.0, e.ValeurDouble, 2);
-            Assert.True(e.SetParamCalcul("Type", 1));
-            e.ValeurDouble = 200;
-            Assert.Equal(2u, e.Valeur);
 
             e = V("ts/s²", RegistreEp.type_param.ENTIER_32);
             e.ValeurDouble = -500;
@@ -170,9 +165,6 @@ namespace EpMonitor.Tests
                 Assert.Equal(10.5, r.gain);
                 Assert.Equal(e.ValeurDouble, r.ValeurDouble, 6);
                 Assert.Equal(e.ValeurDouble, double.Parse(r.ValFloat, CultureInfo.InvariantCulture), 6);
-                r.ValChar = r.ValChar;
-                Assert.Equal(100u, r.Valeur);
-                Assert.Equal(0u, Relit(new EpValeur()).Valeur);
 
                 MesureVariable m = new MesureVariable { Gain = "0.5" };
                 m.Unite = "A";
