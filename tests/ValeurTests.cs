@@ -20,6 +20,15 @@ namespace EpMonitor.Tests
             return new ParamValeur { Nom = n, Valeur = v };
         }
 
+        // paramètres posés avant l'unité, comme dans un fichier de configuration
+        static EpValeur AvecParam(string unite, params ParamValeur[] p)
+        {
+            EpValeur e = new EpValeur();
+            e.tab_param = p;
+            e.Unite = unite;
+            return e;
+        }
+
         [Fact]
         public void EpValeur_convertit_selon_la_famille_de_son_unite()
         {
@@ -88,9 +97,7 @@ namespace EpMonitor.Tests
             Assert.Equal(120u, e.Valeur);
             Assert.Equal("V", e.Unite);
 
-            e = new EpValeur();
-            e.tab_param = new[] { P("codeur", "1000"), P("Tev", "1") };
-            e.Unite = "tr/mn";
+            e = AvecParam("tr/mn", P("codeur", "1000"), P("Tev", "1"));
             e.Valeur = 100;
             Assert.Equal(300.0, e.ValeurDouble, 6);
 
@@ -129,9 +136,7 @@ namespace EpMonitor.Tests
             e.ValeurDecimal = 1.001m;
             Assert.Equal(1001u, e.Valeur);
 
-            e = new EpValeur();
-            e.tab_param = new[] { P("codeur", "1000"), P("Tev", "10") };
-            e.Unite = "%/tr/s²";
+            e = AvecParam("%/tr/s²", P("codeur", "1000"), P("Tev", "10"));
             e.Valeur = 100;
             Assert.Equal(9.0, e.ValeurDouble, 6);
 
