@@ -446,7 +446,7 @@ namespace DorviNex
             // y=5 on a 0..10 axis with a primary axis of 0..100 gives 50. A secondary axis whose
             // Min equals its Max divides by zero.
             if (i_ax == 0 && !sonde_curve.IsY2Axis) return y;
-            Axis a = sonde_curve.IsY2Axis ? (Axis)plan_sonde.Y2AxisList[i_ax] : plan_sonde.YAxisList[i_ax];
+            Axis a = sonde_curve.GetYAxis(plan_sonde);
             double y1 = (y - a.Scale.Min) / (a.Scale.Max - a.Scale.Min);
             y1 *= plan_sonde.YAxis.Scale.Max - plan_sonde.YAxis.Scale.Min;
             y1 += plan_sonde.YAxis.Scale.Min;
@@ -464,7 +464,7 @@ namespace DorviNex
                 // The label is placed where the button was released, in the pane's user
                 // coordinates, while the arrow points to the data point picked at mouse down.
                 plan_sonde.ReverseTransform(p, out x, out y);
-                string ax = (sonde_curve.IsY2Axis ? (Axis)plan_sonde.Y2AxisList[sonde_curve.YAxisIndex] : plan_sonde.YAxisList[sonde_curve.YAxisIndex]).Title.Text;
+                string ax = sonde_curve.GetYAxis(plan_sonde).Title.Text;
                 string ax2 = plan_sonde.XAxis.Title.Text;
                 // The X value is shown with three decimals and Y with one, each followed by its
                 // axis title, on two lines.

@@ -102,8 +102,9 @@ namespace ep_tbt
                 if (pv.Nom == "gain_freq")
                 {
                     // As in the single-value overload, a zero Valeur is ignored.
-                    if (Convert.ToDouble(pv.Valeur) != 0)
-                        _gain = 1000 / Convert.ToDouble(pv.Valeur);
+                    double g = Convert.ToDouble(pv.Valeur);
+                    if (g != 0)
+                        _gain = 1000 / g;
                     break;
                 }
             }

@@ -244,6 +244,15 @@ namespace ep_tbt
                     break;
             }
         }
+        /// <summary>
+        /// Rebuilds the conversion and hands it the parameters already stored.
+        /// </summary>
+        private void ReInitEpValeur()
+        {
+            InitEpValeur();
+            if (a_param.Count > 0)
+            { calcul.SetParamCalcul(tab_param); }
+        }
         public string ValeurS
         {
             get
@@ -380,9 +389,7 @@ namespace ep_tbt
             set
             {
                 _gain = double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-                InitEpValeur();
-                if (a_param.Count > 0)
-                { calcul.SetParamCalcul(tab_param); }
+                ReInitEpValeur();
             }
         }
         [XmlIgnore()]
@@ -493,9 +500,7 @@ namespace ep_tbt
             set
             {
                 _div = value;
-                InitEpValeur();
-                if (a_param.Count > 0)
-                { calcul.SetParamCalcul(tab_param); }
+                ReInitEpValeur();
             }
             get { return _div; }
         }
