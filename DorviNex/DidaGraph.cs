@@ -381,10 +381,10 @@ namespace DorviNex
                 }
                 else if (plan_sonde.FindNearestPoint(p, out sonde_curve, out sonde_index) == true)
                 {
-                   sonde_pt_start = ((ZedGraphControl)sender).PointToScreen(new Point(e.X, e.Y));
+                   sonde_pt_start = sender.PointToScreen(new Point(e.X, e.Y));
                    pt_current = sonde_pt_start;
-                   sonde_pt.X = (float)e.X;
-                   sonde_pt.Y = (float)e.Y;
+                   sonde_pt.X = e.X;
+                   sonde_pt.Y = e.Y;
                     // From here until mouse up, move events only redraw the rubber-band line and
                     // up events place the label.
                     is_sonde = true;

@@ -125,7 +125,7 @@ namespace ep_tbt
 		{
 			get
 			{
-				return (uint)v_max;
+				return v_max;
 			}
 		}
 

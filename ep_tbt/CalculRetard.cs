@@ -28,7 +28,7 @@ namespace ep_tbt
             {
                 // With angle_max 200 and periode 400, v = 100 gives 50 increments;
                 // Convert.ToUInt32 rounds to the nearest even value on a .5 tie.
-                double a = ((double)angle_max) * v;
+                double a = angle_max * v;
                 a = a / periode;
                 return Convert.ToUInt32(a);
             } return 0;
@@ -46,7 +46,7 @@ namespace ep_tbt
             {
                 // Inverse of ConvToInt: 50 increments * 400 / 200 gives back 100.
                 double a = v_reg * periode;
-                a = a / (double)angle_max;
+                a = a / angle_max;
                 return a;
             }
             return 0.0;

@@ -123,7 +123,7 @@ namespace ep_tbt
             double[] tab_s = new double[nb_point];
             for (int i = 0; i < nb_point; i++)
             {
-                double mul_f = 0.5 * (1.0 - System.Math.Cos(i * 2.0 * System.Math.PI / (double)(nb_point)));
+                double mul_f = 0.5 * (1.0 - System.Math.Cos(i * 2.0 * System.Math.PI / nb_point));
                 tab_s[i] = (float)mul_f * (tab_e[i] - offset);
             }
             return tab_s;
@@ -138,7 +138,7 @@ namespace ep_tbt
             double[] tab_s = new double[nb_point];
             for (int i = 0; i < nb_point; i++)
             {
-                double mul_f = 0.54 - 0.46 * System.Math.Cos(i * 2.0 * System.Math.PI / (double)(nb_point));
+                double mul_f = 0.54 - 0.46 * System.Math.Cos(i * 2.0 * System.Math.PI / nb_point);
                 tab_s[i] = (float)mul_f * (tab_e[i] - offset);
             }
             return tab_s;
@@ -153,7 +153,7 @@ namespace ep_tbt
             double[] tab_s = new double[nb_point];
             for (int i = 0; i < nb_point; i++)
             {
-                double mul_f = 0.42 - 0.5 * System.Math.Cos(i * 2.0 * System.Math.PI / (double)(nb_point)) + 0.08 * System.Math.Cos(i * 4.0 * System.Math.PI / (double)(nb_point));
+                double mul_f = 0.42 - 0.5 * System.Math.Cos(i * 2.0 * System.Math.PI / nb_point) + 0.08 * System.Math.Cos(i * 4.0 * System.Math.PI / nb_point);
                 tab_s[i] = (float)mul_f * (tab_e[i] - offset);
             }
             return tab_s;
@@ -169,10 +169,10 @@ namespace ep_tbt
             for (int i = 0; i < nb_point; i++)
             {
                 //The Flat-Top window is widely used for amplitude measurements because its flatness will not generate scalloping loss (1.42 dB maximum)
-                double mul_f = 1.0 - 1.93 * System.Math.Cos(i * 2.0 * System.Math.PI / (double)(nb_point)) +
-                    1.29 * System.Math.Cos(i * 4.0 * System.Math.PI / (double)(nb_point)) -
-                    0.388 * System.Math.Cos(i * 6.0 * System.Math.PI / (double)(nb_point)) +
-                    0.032 * System.Math.Cos(i * 8.0 * System.Math.PI / (double)(nb_point));
+                double mul_f = 1.0 - 1.93 * System.Math.Cos(i * 2.0 * System.Math.PI / nb_point) +
+                    1.29 * System.Math.Cos(i * 4.0 * System.Math.PI / nb_point) -
+                    0.388 * System.Math.Cos(i * 6.0 * System.Math.PI / nb_point) +
+                    0.032 * System.Math.Cos(i * 8.0 * System.Math.PI / nb_point);
                 tab_s[i] = (float)mul_f * (tab_e[i] - offset);
             }
             return tab_s;
@@ -189,7 +189,7 @@ namespace ep_tbt
             double wj_i = 0;
             le1 = 1;
             // Scales the real parts by 1/√N before the butterflies.
-            r_nb = 1.0 / System.Math.Sqrt((double)(nb_point));
+            r_nb = 1.0 / System.Math.Sqrt(nb_point);
             for (i = 0; i < nb_point; i++)
             {
                 v_rel[i] *= (float)r_nb;
@@ -345,7 +345,7 @@ namespace ep_tbt
                         r = 1;
                         p = r << 1;
                         m = p + r;
-                        double theta = (float)(2.0 * System.Math.PI / (float)(k));
+                        double theta = (float)(2.0 * System.Math.PI / k);
                         double wpr = System.Math.Sin((double)(p * theta));
                         double wpi = System.Math.Sin((double)(theta));
                         double tmpr = System.Math.Cos((double)(p * theta));
@@ -468,7 +468,7 @@ namespace ep_tbt
         {
             get
             {
-                return fe / ((double)nb_point);
+                return fe / nb_point;
             }
         }
 

@@ -84,7 +84,7 @@ namespace ep_tbt
             set
             {
                 // A null value throws in the foreach.
-                string[] ss = (string[])value;
+                string[] ss = value;
                 a_nom.Clear();
                 foreach (string s in ss)
                 {

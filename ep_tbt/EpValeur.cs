@@ -168,9 +168,9 @@ namespace ep_tbt
                 case " °":
                     // A name containing "dph" gets a 360 range, any other name 180.
                     if (nom.Contains("dph"))
-                    { calcul = new CalculRetard((uint)360); }
+                    { calcul = new CalculRetard(360); }
                     else
-                    { calcul = new CalculRetard((uint)180); }
+                    { calcul = new CalculRetard(180); }
                     break;
                 case "tr/mn":
                     // Codeur parameters win; otherwise the name decides, and "freq" is tested
@@ -217,13 +217,13 @@ namespace ep_tbt
                     if (a_param.Count > 0)
                     { calcul = new CalculKaN(tab_param); }
                     else
-                    { calcul = new CalculKaN((uint)360, 10); }
+                    { calcul = new CalculKaN(360, 10); }
                     break;
                 case "%/tr/s²":
                     if (a_param.Count > 0)
                     { calcul = new CalculKbnn(tab_param); }
                     else
-                    { calcul = new CalculKbnn((uint)360, 10); }
+                    { calcul = new CalculKbnn(360, 10); }
                     break;
                 case "ts/s²":
                     calcul = new ep_tbt.calcul.CalculAcceleration();
@@ -424,7 +424,7 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    ParamValeur[] v_p = (ParamValeur[])value;
+                    ParamValeur[] v_p = value;
                     a_param.Clear();
                     foreach (ParamValeur tr in v_p)
                     {
@@ -477,9 +477,9 @@ namespace ep_tbt
                 // Bit 11 selects the direction: set subtracts the offset, clear adds it, for
                 // example 0x0900 with offset 0x100 gives 0x0800.
                 if ((_valeur & 0x0800) == 0x0800)
-                { return (UInt32)(_valeur - _offset); }
+                { return _valeur - _offset; }
                 else
-                { return (UInt32)(_valeur + _offset); }
+                { return _valeur + _offset; }
             }
         }
         [XmlElement("Valeur")]

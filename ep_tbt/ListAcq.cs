@@ -379,7 +379,7 @@ namespace ep_tbt
 				og=-og;
 			
 			// 2^31·256 = 2^39; as a double this avoids overflowing 32 bits before the scaling.
-			double p=(float)(1u<<31);
+			double p=1u<<31;
 			p*=256;
 			p/=Freq_Oscillateur;
 			p*=og;

@@ -284,7 +284,7 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    EpValeur[] tabvalue = ((EpValeur[])value);
+                    EpValeur[] tabvalue = value;
                     _a_ep_valeur.Clear();
                     foreach (EpValeur ae in tabvalue)
                     {
@@ -588,7 +588,7 @@ namespace ep_tbt
                 if (value != null)
                 {
                     int i = 0;
-                    uint[] t_v = (uint[])value;
+                    uint[] t_v = value;
                     foreach (EpValeur ep_v in _a_ep_valeur)
                     {
                         ep_v.Valeur = t_v[i];
@@ -620,7 +620,7 @@ namespace ep_tbt
             set
             {
                 if (_access == access.Write) update = true;
-                EpValeur[] tabvalue = ((EpValeur[])value);
+                EpValeur[] tabvalue = value;
                 _a_ep_valeur.Clear();
                 foreach (EpValeur ae in tabvalue)
                 {
@@ -661,7 +661,7 @@ namespace ep_tbt
             set
             {
                 if (_access == access.Write) update = true;
-                uint[] tabvalue = ((uint[])value);
+                uint[] tabvalue = value;
                 int i = 0;
                 foreach (EpValeur ae in _a_ep_valeur)
                 {

@@ -247,7 +247,7 @@ namespace ep_tbt
         //-------------------------------
         public decimal ValeurDeci{
         get{
-            decimal val = (decimal)ValeurShort;
+            decimal val = ValeurShort;
             val /= valeur_max;
             val *= gain;
             return val;

@@ -300,7 +300,7 @@ namespace ep_monitor.plotteur
                 serie.Points.AddY(y);
                 // On the rank axis, the right edge follows the number of points: after the 5th
                 // point AxisX.Maximum is 5.
-                chart1.ChartAreas[0].AxisX.Maximum = (double)serie.Points.Count;
+                chart1.ChartAreas[0].AxisX.Maximum = serie.Points.Count;
                 this.chart1.Update();
                 this.chart1.Invalidate();
             }

@@ -37,7 +37,7 @@ namespace ep_tbt.ModBus
             {
                 if (value != null)
                 {
-                    ModBusRegistre[] v_p = (ModBusRegistre[])value;
+                    ModBusRegistre[] v_p = value;
                     a_reg.Clear();
                     foreach (ModBusRegistre br in v_p)
                     {
@@ -59,7 +59,7 @@ namespace ep_tbt.ModBus
             {
                 if (value != null)
                 {
-                    PlageRegistreModbus[] v_p = (PlageRegistreModbus[])value;
+                    PlageRegistreModbus[] v_p = value;
                     a_prmb.Clear();
                     foreach (PlageRegistreModbus br in v_p)
                     {
@@ -81,7 +81,7 @@ namespace ep_tbt.ModBus
             {
                 if (value != null)
                 {
-                    Registre.NomVariable[] v_nv = (Registre.NomVariable[])value;
+                    Registre.NomVariable[] v_nv = value;
                     a_nom_var.Clear();
                     foreach (Registre.NomVariable nv in v_nv)
                     {

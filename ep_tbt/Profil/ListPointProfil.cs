@@ -195,7 +195,7 @@ namespace ep_tbt.Profil
             {
                 if (value != null)
                 {
-                    PointProfil[] a = (PointProfil[])value;
+                    PointProfil[] a = value;
                     a_p.Clear();
                     foreach (PointProfil v in a)
                     {

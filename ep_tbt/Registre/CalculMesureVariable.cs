@@ -38,7 +38,7 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    string[] s = (string[])value;
+                    string[] s = value;
                     a_operande.Clear();
                     foreach (string v in s)
                         a_operande.Add(v);

@@ -28,7 +28,7 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    SauveRegistreEp[] v_p = (SauveRegistreEp[])value;
+                    SauveRegistreEp[] v_p = value;
                     a_sr.Clear();
                     foreach (SauveRegistreEp tr in v_p)
                     {

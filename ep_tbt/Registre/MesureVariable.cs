@@ -54,7 +54,7 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    ParamValeur[] v_p = (ParamValeur[])value;
+                    ParamValeur[] v_p = value;
                     a_param.Clear();
                     foreach (ParamValeur tr in v_p)
                     {

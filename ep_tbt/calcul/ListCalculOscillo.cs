@@ -64,7 +64,7 @@ namespace ep_tbt.calcul
             {
                 if (value != null)
                 {
-                    CalCulOscillo[] t_c = ((CalCulOscillo[])value);
+                    CalCulOscillo[] t_c = value;
                     a_calcul.Clear();
                     foreach (CalCulOscillo c in t_c)
                     {

@@ -81,7 +81,7 @@ namespace ep_tbt.calcul
             {
                 if (value != null)
                 {
-                    string[] s = (string[])value;
+                    string[] s = value;
                     a_valeur.Clear();
                     foreach (string v in s)
                         a_valeur.Add(v);
