@@ -152,7 +152,7 @@ namespace ep_tbt
         {
             get
             {
-                return 0x7FF;
+                return valeur_max;
             }
         }
 

@@ -7,7 +7,7 @@ namespace ep_tbt
     /// </summary>
     internal class CalculIexi : ICalculValeur
     {
-        const double gain_c = 0.13586999475955963;
+        const double gain_c = 0.13587f;
         const double decalage = 2047;
         public uint ConvToInt(decimal d)
         {
@@ -39,7 +39,7 @@ namespace ep_tbt
         }
         public double Gain
         {
-            get { return 7.359976731946119; }
+            get { return 1 / gain_c; }
         }
         public bool SetParamCalcul(string n, decimal d)
         {

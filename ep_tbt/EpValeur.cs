@@ -155,7 +155,7 @@ namespace ep_tbt
                     break;
                 case "V":
                     if (_gain == 0)
-                    { calcul = new CalcCulAdcFpga(164.74000549316406, is_offset,_t_val); }
+                    { calcul = new CalcCulAdcFpga(164.74f, is_offset,_t_val); }
                     else
                     { calcul = new CalcCulAdcFpga(_gain, is_offset,_t_val); }
                     break;

@@ -125,7 +125,7 @@ namespace ep_tbt
                         if (_gain == 0.0)
                         {
                             calcul = new CalcCulAdcFpga(
-                                164.74000549316406, _signed, EpValeur.TypeValeur.Mesure);
+                                164.74f, _signed, EpValeur.TypeValeur.Mesure);
                         }
                         else
                         {

@@ -226,8 +226,7 @@ namespace ep_tbt
             }
             else if(u=="A")
             {
-                // The amp scale reuses the base address value 0x40, giving 64.
-                gain = new decimal(adr_base_adc);
+                gain = new decimal(64);
             }
             else
             {

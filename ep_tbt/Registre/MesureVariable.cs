@@ -90,7 +90,7 @@ namespace ep_tbt.Registre
                     break;
                 case "V":
                     if (_gain == 0)
-                    { _calcul = new CalcCulAdcFpga(164.74000549316406, offset, true); }
+                    { _calcul = new CalcCulAdcFpga(164.74f, offset, true); }
                     else
                     { _calcul = new CalcCulAdcFpga(_gain, offset, true); }
                     break;

@@ -39,7 +39,7 @@ namespace ep_tbt.calcul {
 
             // This is the inverse of ConvToInt, so 25 counts with _te = 10 gives 2.5 s.
             a *= _te;
-            a /= 100.0;
+            a /= div;
 
             return a;
         }

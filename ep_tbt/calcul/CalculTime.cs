@@ -45,7 +45,7 @@ namespace ep_tbt.calcul
 
         public double Gain
         {
-            get { return (0.001); }
+            get { return 0.001; }
         }
 
         public bool Signed

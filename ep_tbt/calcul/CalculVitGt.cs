@@ -8,7 +8,7 @@ namespace ep_tbt.calcul
         /// Mid-scale code. The raw count is centred on 2047, and 2047 counts span the full gain
         /// range.
         /// </summary>
-        private const double decalage = (2047);
+        private const double decalage = 2047;
 
         double gain=133;
         /// <summary>
@@ -73,7 +73,7 @@ namespace ep_tbt.calcul
         {
             get
             {
-                return (2047u);
+                return 2047u;
             }
         }
 
