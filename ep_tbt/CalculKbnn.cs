@@ -49,7 +49,7 @@ namespace ep_tbt
 		
 		public double ConvToDouble(uint v_reg)
 		{
-			return (v_reg*Gain);
+			return v_reg*Gain;
 		}
 		public decimal ConvToDecimal(uint v_reg)
 		{

@@ -19,13 +19,13 @@ namespace ep_tbt.calcul
         public uint ConvToInt(double d)
         {
             // Rounded to the nearest count, so 1.001 gives 1001; a negative input throws.
-            return (Convert.ToUInt32(1000*d));
+            return Convert.ToUInt32(1000*d);
         }
 
         public double ConvToDouble(uint v)
         {
             // Dividing by 1000.0 keeps the fraction, so 1500 gives 1.5.
-            return (v / 1000.0);
+            return v / 1000.0;
         }
 
         public decimal ConvToDecimal(uint v)
@@ -35,12 +35,12 @@ namespace ep_tbt.calcul
 
         public string FormatDeci
         {
-            get { return ("0.000 "); }
+            get { return "0.000 "; }
         }
 
         public uint MaxInc
         {
-            get { return (UInt32.MaxValue); }
+            get { return UInt32.MaxValue; }
         }
 
         public double Gain
@@ -50,7 +50,7 @@ namespace ep_tbt.calcul
 
         public bool Signed
         {
-            get { return (false); }
+            get { return false; }
         }
 
         public bool SetParamCalcul(string n, decimal d)
