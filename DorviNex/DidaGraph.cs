@@ -30,7 +30,7 @@ namespace DorviNex
         private GraphPane plan_cursor;// plan du cursor, si null pas de cursor affiché
         private int plan_index;
         private int sonde_index;
-        private ToolTip _toop_tip;
+        private ToolTip _tool_tip;
 
         public DidaGraph(): base()
         {
@@ -45,10 +45,10 @@ namespace DorviNex
             this.cursor_plan = false;
             this.plan_cursor = null;
             this.plan_index = -1;
-            this._toop_tip = new ToolTip();
-            this._toop_tip.AutoPopDelay = 5000;
-            this._toop_tip.InitialDelay = 100;
-            this._toop_tip.ReshowDelay = 0;
+            this._tool_tip = new ToolTip();
+            this._tool_tip.AutoPopDelay = 5000;
+            this._tool_tip.InitialDelay = 100;
+            this._tool_tip.ReshowDelay = 0;
 
         }
         //supprime tous les panels graphiques
@@ -126,7 +126,7 @@ namespace DorviNex
                 }
                 // affecte plan_cursor à null pour signaler l'inexistance du cursor
                 plan_cursor = null;
-                _toop_tip.Active = false;
+                _tool_tip.Active = false;
                 this.Refresh();
             }
         }
@@ -169,8 +169,8 @@ namespace DorviNex
             curseur.Tag = "CursorY";
             curseur.Line.Width = 1;
             plan_cursor.GraphObjList.Add(curseur);
-            _toop_tip.SetToolTip(this, PointCoor(plan_cursor,x, y));
-            _toop_tip.Active = true;
+            _tool_tip.SetToolTip(this, PointCoor(plan_cursor,x, y));
+            _tool_tip.Active = true;
             this.Refresh();
         }
 

@@ -148,7 +148,7 @@ namespace ep_tbt
         /// Blackman coefficient 0.42-0.5cos+0.08cos(2x), applied to the offset-corrected
         /// sample.
         /// </summary>
-        double[] W_Backman(double[] tab_e)
+        double[] W_Blackman(double[] tab_e)
         {
             double[] tab_s = new double[nb_point];
             for (int i = 0; i < nb_point; i++)
@@ -315,7 +315,7 @@ namespace ep_tbt
                             tab_in_2 = W_Hamming(tab_in);
                             break;
                         case "Backman":
-                            tab_in_2 = W_Backman(tab_in);
+                            tab_in_2 = W_Blackman(tab_in);
                             break;
                         case "FlatTop":
                             tab_in_2 = W_FlatTop(tab_in);

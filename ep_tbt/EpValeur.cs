@@ -155,15 +155,15 @@ namespace ep_tbt
                     break;
                 case "V":
                     if (_gain == 0)
-                    { calcul = new CalcCulAdcFpga(164.74f, is_offset,_t_val); }
+                    { calcul = new CalculAdcFpga(164.74f, is_offset,_t_val); }
                     else
-                    { calcul = new CalcCulAdcFpga(_gain, is_offset,_t_val); }
+                    { calcul = new CalculAdcFpga(_gain, is_offset,_t_val); }
                     break;
                 case "A":
                     if (_gain == 0)
-                    { calcul = new CalcCulAdcFpga(64, is_offset,_t_val); }
+                    { calcul = new CalculAdcFpga(64, is_offset,_t_val); }
                     else
-                    { calcul = new CalcCulAdcFpga(_gain, is_offset,_t_val); }
+                    { calcul = new CalculAdcFpga(_gain, is_offset,_t_val); }
                     break;
                 case " °":
                     // A name containing "dph" gets a 360 range, any other name 180.

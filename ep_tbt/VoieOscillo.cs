@@ -124,24 +124,24 @@ namespace ep_tbt
                         // A gain of 0.0 means no gain given, so the unit's default factor is used.
                         if (_gain == 0.0)
                         {
-                            calcul = new CalcCulAdcFpga(
+                            calcul = new CalculAdcFpga(
                                 164.74f, _signed, EpValeur.TypeValeur.Mesure);
                         }
                         else
                         {
-                            calcul = new CalcCulAdcFpga(
+                            calcul = new CalculAdcFpga(
                                 _gain, _signed, EpValeur.TypeValeur.Mesure);
                         }
                         break;
                     case "A":
                         if (_gain == 0.0)
                         {
-                            calcul = new CalcCulAdcFpga(
+                            calcul = new CalculAdcFpga(
                                 64.0, _signed, EpValeur.TypeValeur.Mesure);
                         }
                         else
                         {
-                            calcul = new CalcCulAdcFpga(
+                            calcul = new CalculAdcFpga(
                                 _gain, _signed, EpValeur.TypeValeur.Mesure);
                         }
                         break;

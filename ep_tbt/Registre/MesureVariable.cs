@@ -84,15 +84,15 @@ namespace ep_tbt.Registre
             {
                 case "A":
                     if (_gain == 0)
-                    { _calcul = new CalcCulAdcFpga(64.0, offset, true); }
+                    { _calcul = new CalculAdcFpga(64.0, offset, true); }
                     else
-                    { _calcul = new CalcCulAdcFpga(_gain, offset, true); }
+                    { _calcul = new CalculAdcFpga(_gain, offset, true); }
                     break;
                 case "V":
                     if (_gain == 0)
-                    { _calcul = new CalcCulAdcFpga(164.74f, offset, true); }
+                    { _calcul = new CalculAdcFpga(164.74f, offset, true); }
                     else
-                    { _calcul = new CalcCulAdcFpga(_gain, offset, true); }
+                    { _calcul = new CalculAdcFpga(_gain, offset, true); }
                     break;
                 case "W":
                     _calcul = new CalculPuissance();

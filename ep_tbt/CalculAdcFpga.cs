@@ -5,7 +5,7 @@ namespace ep_tbt
 	/// <summary>
 	/// Classe Calcul Acquisition mesure du FPGA
 	/// </summary>
-    class CalcCulAdcFpga : ICalculValeur
+    class CalculAdcFpga : ICalculValeur
     {
         private const int valeur_max = 0x7FF;  // valeur maximale acceptable
         /// <summary>
@@ -22,7 +22,7 @@ namespace ep_tbt
 		/// </summary>
 		/// <param name="g">gain de conversion</param>
 		/// <param name="s">signé true ou ne signé false</param>
-		public CalcCulAdcFpga(double g, bool s, ep_tbt.EpValeur.TypeValeur t_v = ep_tbt.EpValeur.TypeValeur.Mesure)
+		public CalculAdcFpga(double g, bool s, ep_tbt.EpValeur.TypeValeur t_v = ep_tbt.EpValeur.TypeValeur.Mesure)
         {
             signed = s;
             gain = g;
@@ -32,7 +32,7 @@ namespace ep_tbt
                 calcul = false;
         }
 
-        public CalcCulAdcFpga(double g,bool s,bool cal)
+        public CalculAdcFpga(double g,bool s,bool cal)
         {
             signed = s;
             gain = g;
