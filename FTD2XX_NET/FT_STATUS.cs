@@ -6,8 +6,7 @@ namespace FTD2XX_NET
     {
         public enum FT_STATUS
         {
-            FT_OK = 0,
-            FT_ERREUR
+            FT_OK = 0
         }
     }
 }
