@@ -84,9 +84,8 @@ namespace ep_tbt
             set
             {
                 // A null value throws in the foreach.
-                string[] ss = value;
                 a_nom.Clear();
-                foreach (string s in ss)
+                foreach (string s in value)
                 {
                     a_nom.Add(s);
                 }
@@ -131,12 +130,11 @@ namespace ep_tbt
             // Calcul is not copied back, so _calcul keeps its previous value.
             set
             {
-                ConfVoie cv = value;
-                num = cv.Rang;
-                nom = cv.Nom;
-                unite = cv.Unite;
-                arg_c = cv.ArgCouleur;
-                _type = cv.TypeVosc ;
+                num = value.Rang;
+                nom = value.Nom;
+                unite = value.Unite;
+                arg_c = value.ArgCouleur;
+                _type = value.TypeVosc ;
             }
         }
     }

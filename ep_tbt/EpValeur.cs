@@ -302,8 +302,7 @@ namespace ep_tbt
             }
             set
             {
-                string s = value;
-                switch (s)
+                switch (value)
                 {
                     case "Calcul":
                         _t_val = EpValeur.TypeValeur.Calcul;                        
@@ -424,9 +423,8 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    ParamValeur[] v_p = value;
                     a_param.Clear();
-                    foreach (ParamValeur tr in v_p)
+                    foreach (ParamValeur tr in value)
                     {
                         a_param.Add(tr);
                     }
@@ -434,7 +432,7 @@ namespace ep_tbt
                     // InitEpValeur runs.
                     if (calcul != null)
                     {
-                        calcul.SetParamCalcul(v_p);
+                        calcul.SetParamCalcul(value);
                     }
                 }
             }

@@ -144,9 +144,8 @@ namespace ep_tbt
 			{
 				if (value != null)
 				{
-					Acquisition[] l = value;
 					a_acq.Clear();
-					foreach (Acquisition acq in l)
+					foreach (Acquisition acq in value)
 						a_acq.Add(acq);
 				}
 			}

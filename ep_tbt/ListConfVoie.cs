@@ -190,9 +190,8 @@ namespace ep_tbt
             }
             set
             {
-                IConf[] tab_icv = value;
                 a_cv.Clear();
-                foreach(IConf icv in tab_icv)
+                foreach(IConf icv in value)
                 {
                     a_cv.Add(icv);
                 }
@@ -226,9 +225,8 @@ namespace ep_tbt
                 // in the list.
                 if (value != null)
                 {
-                    string[] tab_nom_voie = value;
                     int i = 0;
-                    foreach (string nom_voie in tab_nom_voie)
+                    foreach (string nom_voie in value)
                     {
                         ConfVoie cv = new ConfVoie();
                         cv.Nom = nom_voie;
@@ -283,8 +281,7 @@ namespace ep_tbt
             {
                 if(value!=null)
                 {
-                    ConfVoie[] cvt = value;
-                    foreach(ConfVoie cv in cvt)
+                    foreach(ConfVoie cv in value)
                     {
                         a_cv.Add(cv);
                     }
@@ -314,8 +311,7 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    ConfCalcul[] cvt = value;
-                    foreach (ConfCalcul cv in cvt)
+                    foreach (ConfCalcul cv in value)
                     {
                         a_cv.Add(cv);
                     }
@@ -357,8 +353,7 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    ConfXY[] cvt = value;
-                    foreach (ConfXY cv in cvt)
+                    foreach (ConfXY cv in value)
                     {
                         a_cv.Add(cv);
                     }

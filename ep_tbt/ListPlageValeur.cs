@@ -36,9 +36,8 @@ namespace ep_tbt
                 // A null array leaves the current list unchanged instead of clearing it.
                 if (value != null)
                 {
-                    PlageValeur[] pv_t = value;
                     a_pv.Clear();
-                    foreach (PlageValeur pv in pv_t)
+                    foreach (PlageValeur pv in value)
                     {
                         a_pv.Add(pv);
                     }

@@ -36,8 +36,7 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    RegistreEp[] tab = value;
-                    foreach (RegistreEp r in tab)
+                    foreach (RegistreEp r in value)
                     {
                         a_param.Add(r);
                     }
@@ -666,9 +665,8 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    RegistreEp[] tab = value;
                     a_param.Clear();
-                    foreach (RegistreEp r in tab)
+                    foreach (RegistreEp r in value)
                     {
                         a_param.Add(r);
                     }

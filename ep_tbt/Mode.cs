@@ -70,9 +70,8 @@ namespace ep_tbt
 			{
 				if(value != null)
 				{
-					string[] tab = value;
 					_a_s_mode.Clear();
-					foreach(string r in tab)
+					foreach(string r in value)
 					{
 						_a_s_mode.Add(r);
 					}

@@ -329,9 +329,8 @@ namespace ep_tbt
           // A null assignment keeps the existing modes; any other value replaces them all.
           set { if (value != null)
             {
-                Mode[] l = value;
                 a_mode.Clear();
-                foreach (Mode m in l)
+                foreach (Mode m in value)
                     a_mode.Add(m);
             }
           }
@@ -345,9 +344,8 @@ namespace ep_tbt
           {
               if (value != null)
               {
-                  NomVariable[] l = value;
                   a_nom_variable.Clear();
-                  foreach (NomVariable m in l)
+                  foreach (NomVariable m in value)
                       a_nom_variable.Add(m);
               }
           }

@@ -284,9 +284,8 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    EpValeur[] tabvalue = value;
                     _a_ep_valeur.Clear();
-                    foreach (EpValeur ae in tabvalue)
+                    foreach (EpValeur ae in value)
                     {
                         _a_ep_valeur.Add(ae);
                     }
@@ -588,10 +587,9 @@ namespace ep_tbt
                 if (value != null)
                 {
                     int i = 0;
-                    uint[] t_v = value;
                     foreach (EpValeur ep_v in _a_ep_valeur)
                     {
-                        ep_v.Valeur = t_v[i];
+                        ep_v.Valeur = value[i];
                         i++;
                     }
                 }
@@ -620,9 +618,8 @@ namespace ep_tbt
             set
             {
                 if (_access == access.Write) update = true;
-                EpValeur[] tabvalue = value;
                 _a_ep_valeur.Clear();
-                foreach (EpValeur ae in tabvalue)
+                foreach (EpValeur ae in value)
                 {
                     _a_ep_valeur.Add(ae);
                 }
@@ -661,13 +658,12 @@ namespace ep_tbt
             set
             {
                 if (_access == access.Write) update = true;
-                uint[] tabvalue = value;
                 int i = 0;
                 foreach (EpValeur ae in _a_ep_valeur)
                 {
-                    if (i < tabvalue.Length)
+                    if (i < value.Length)
                     {
-                        ae.Valeur = tabvalue[i];
+                        ae.Valeur = value[i];
                     }
                     else
                     {

@@ -36,9 +36,8 @@ namespace ep_tbt
             {
                 if (value != null)
                 {
-                    string[] l = value;
                     a_val.Clear();
-                    foreach (string m in l)
+                    foreach (string m in value)
                         a_val.Add(m);
                 }
             }

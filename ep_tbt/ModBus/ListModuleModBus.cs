@@ -58,9 +58,8 @@ namespace ep_tbt.ModBus
             {
                 if(value!=null)
                 {
-                    ModbusModule[] tab_m = value;
                     a_module.Clear();
-                    foreach(ModbusModule m in tab_m)
+                    foreach(ModbusModule m in value)
                     {
                         a_module.Add(m);
                     }

@@ -37,9 +37,8 @@ namespace ep_tbt.ModBus
             {
                 if (value != null)
                 {
-                    ModBusRegistre[] v_p = value;
                     a_reg.Clear();
-                    foreach (ModBusRegistre br in v_p)
+                    foreach (ModBusRegistre br in value)
                     {
                         a_reg.Add(br);
                     }                    
@@ -59,9 +58,8 @@ namespace ep_tbt.ModBus
             {
                 if (value != null)
                 {
-                    PlageRegistreModbus[] v_p = value;
                     a_prmb.Clear();
-                    foreach (PlageRegistreModbus br in v_p)
+                    foreach (PlageRegistreModbus br in value)
                     {
                         a_prmb.Add(br);
                     }
@@ -81,9 +79,8 @@ namespace ep_tbt.ModBus
             {
                 if (value != null)
                 {
-                    Registre.NomVariable[] v_nv = value;
                     a_nom_var.Clear();
-                    foreach (Registre.NomVariable nv in v_nv)
+                    foreach (Registre.NomVariable nv in value)
                     {
                         a_nom_var.Add(nv);
                     }

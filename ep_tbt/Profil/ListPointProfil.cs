@@ -195,9 +195,8 @@ namespace ep_tbt.Profil
             {
                 if (value != null)
                 {
-                    PointProfil[] a = value;
                     a_p.Clear();
-                    foreach (PointProfil v in a)
+                    foreach (PointProfil v in value)
                     {
                         a_p.Add(v);
                         // Keeps only the first MaxPoint points.

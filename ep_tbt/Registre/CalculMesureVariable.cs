@@ -38,9 +38,8 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    string[] s = value;
                     a_operande.Clear();
-                    foreach (string v in s)
+                    foreach (string v in value)
                         a_operande.Add(v);
                 }
             }

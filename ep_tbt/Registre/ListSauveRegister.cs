@@ -28,9 +28,8 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    SauveRegistreEp[] v_p = value;
                     a_sr.Clear();
-                    foreach (SauveRegistreEp tr in v_p)
+                    foreach (SauveRegistreEp tr in value)
                     {
                         a_sr.Add(tr);
                     }

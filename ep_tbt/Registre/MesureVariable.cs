@@ -54,15 +54,14 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    ParamValeur[] v_p = value;
                     a_param.Clear();
-                    foreach (ParamValeur tr in v_p)
+                    foreach (ParamValeur tr in value)
                     {
                         a_param.Add(tr);
                     }
                     if (_calcul != null)
                     {
-                        _calcul.SetParamCalcul(v_p);
+                        _calcul.SetParamCalcul(value);
                     }
                 }
             }

@@ -171,9 +171,8 @@ namespace ep_tbt.Registre
             {
                 if (value != null)
                 {
-                    MesureVariable[] tab = value;
                     a_mesure.Clear();
-                    foreach (MesureVariable v in tab)
+                    foreach (MesureVariable v in value)
                     {
                         a_mesure.Add(v);
                     }

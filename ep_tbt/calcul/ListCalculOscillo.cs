@@ -64,9 +64,8 @@ namespace ep_tbt.calcul
             {
                 if (value != null)
                 {
-                    CalCulOscillo[] t_c = value;
                     a_calcul.Clear();
-                    foreach (CalCulOscillo c in t_c)
+                    foreach (CalCulOscillo c in value)
                     {
                         a_calcul.Add(c);
                     }

@@ -81,9 +81,8 @@ namespace ep_tbt.calcul
             {
                 if (value != null)
                 {
-                    string[] s = value;
                     a_valeur.Clear();
-                    foreach (string v in s)
+                    foreach (string v in value)
                         a_valeur.Add(v);
                 }
             }
