@@ -171,9 +171,7 @@ namespace DorviNex
         try
             {
             ledimage = bitmaps ;
-            Bitmap btTemp = ledimage;
-            btTemp.MakeTransparent(MaskColor);
-            ledimage = btTemp;
+            ledimage.MakeTransparent(MaskColor);
             }
         catch
        {
