@@ -297,7 +297,7 @@ namespace ep_tbt
 			if(d<0.0)
 			{
 				Int32 v=Convert.ToInt32(d);
-				return Convert.ToUInt32((uint)v);
+				return (uint)v;
 			}
 			return Convert.ToUInt32 (d);
 		}
