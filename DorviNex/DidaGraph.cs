@@ -163,7 +163,7 @@ namespace DorviNex
             {
                 plan_cursor.GraphObjList.RemoveAt(i);
             }
-            curseur = new LineObj(x, plan_cursor.YAxis.Scale.Min, x, plan_cursor.YAxis.Scale.Max); ;
+            curseur = new LineObj(x, plan_cursor.YAxis.Scale.Min, x, plan_cursor.YAxis.Scale.Max);
             curseur.Line.Color = Color.Black;
             curseur.Line.Style = DashStyle.DashDot;
             curseur.Tag = "CursorY";

@@ -89,7 +89,7 @@ namespace ep_tbt
                     case Etat.WAIT_DATA:
                         s = "Wait_DATA";
                         break;
-                };
+                }
                 return s;
             }
 

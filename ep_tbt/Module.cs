@@ -439,7 +439,7 @@ namespace ep_tbt
           string fichier = p_user.PathData + _nom + ".cnf";
           
           ListSauveRegister l_sr = new ListSauveRegister();
-          l_sr.tab_reg = ListRegistre.s_registre; ;
+          l_sr.tab_reg = ListRegistre.s_registre;
           // Nothing is written when there are no registers, so an existing file from an earlier
           // save is kept.
           if (l_sr.tab_reg.Length > 0)
