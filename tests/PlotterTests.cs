@@ -81,6 +81,10 @@ namespace EpMonitor.Tests
             using (Bitmap b = new Bitmap(image))
                 Assert.Equal(c.Width, b.Width);
 
+            // la copie laisse au presse-papiers une image qu'il peut encore lire : le lire ne lève rien
+            Menu(f, "copieToolStripMenuItem").PerformClick();
+            Assert.NotNull(Clipboard.GetDataObject());
+
             Menu(f, "curseurToolStripMenuItem").PerformClick();
             Assert.True(Menu(f, "curseurToolStripMenuItem").Checked);
             f.Close();

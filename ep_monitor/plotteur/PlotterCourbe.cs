@@ -437,13 +437,12 @@ namespace ep_monitor.plotteur
 
         private void copieToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The chart is rendered to a BMP in memory and the bitmap is placed on the clipboard.
-            using (MemoryStream ms = new MemoryStream())
-            {
-                chart1.SaveImage(ms, ChartImageFormat.Bmp);
-                using (Bitmap clippedImage = new Bitmap(ms))
-                    Clipboard.SetImage(clippedImage);
-            }
+            MemoryStream ms = new MemoryStream();
+            // The chart is rendered to a BMP in memory and the bitmap is placed on the clipboard,
+            // which keeps it (and its stream) until a paste reads it: neither is disposed here.
+            chart1.SaveImage(ms, ChartImageFormat.Bmp);
+            Bitmap clippedImage = new Bitmap(ms);
+            Clipboard.SetImage(clippedImage);
         }
 
         // Evenement Closed
