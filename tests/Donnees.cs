@@ -1,5 +1,11 @@
 using System;
 using System.IO;
+using Xunit;
+
+// Les tests tournent l'un après l'autre : celui de la console pointe un moment Console.Out sur une
+// TextBox où les autres écriraient, et sous Mono libgdiplus ne sert pas GDI+ à plusieurs fils à la
+// fois (une image copiée au presse-papiers y est relue pendant qu'un autre test dessine).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace EpMonitor.Tests
 {
